@@ -16,7 +16,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
         }
 
         #region Interface Implemantation
-        CheckAccessorPrivilegesResponse ITcIRMManagement.CheckAccessorsPrivileges(ModelObject groupMember, ModelObject[] objects, string[] privilegeNames)
+        CheckAccessorsPrivilegesResponse ITcIRMManagement.CheckAccessorsPrivileges(ModelObject groupMember, ModelObject[] objects, string[] privilegeNames)
         {
             return IRMService.CheckAccessorsPrivileges(groupMember, objects, privilegeNames);
         }

@@ -1731,6 +1731,17 @@ namespace Siemens.Automation.TcGateway.TcAdapter
         }
 
         /// <summary>
+        /// Determines whether one of the object's release statuses is TCM Released.
+        /// </summary>
+        /// <param name="modelObject">The model object, its release statuses loaded.</param>
+        /// <returns>True if the object is TCM released.</returns>
+        private bool IsTcmReleased(ModelObject modelObject)
+        {
+            return modelObject.GetProperty(TcAdapterConstants.ReleaseStatus).ModelObjectArrayValue
+                .Any(status => status.GetProperty(TcAdapterConstants.ReleaseStatusNameProperty).StringValue == TcAdapterConstants.TcmReleased);
+        }
+
+        /// <summary>
         /// Populates the query properties.
         /// </summary>
         /// <param name="searchParams">The search parameters.</param>

@@ -15,6 +15,6 @@ namespace Siemens.Automation.TcGateway.TcAdapter
       /// <param name="objects">Model Objects</param>
       /// <param name="privilegeNames">privilegeNames</param>
       /// <returns>CheckAccessorPrivilegesResponse</returns>
-      CheckAccessorPrivilegesResponse CheckAccessorsPrivileges(ModelObject groupMember, ModelObject[] objects, string[] privilegeNames);
+      CheckAccessorsPrivilegesResponse CheckAccessorsPrivileges(ModelObject groupMember, ModelObject[] objects, string[] privilegeNames);
    }
 }
