@@ -77,12 +77,43 @@ namespace TcAdapter.Tests
         }
 
         /// <summary>
+        /// Creates a library or project item with revision A and its file, named after it, in the Home folder.
+        /// </summary>
+        /// <param name="adapter">The connected adapter.</param>
+        /// <param name="name">The name.</param>
+        /// <param name="type">Library or project.</param>
+        /// <param name="fileName">The file's name; by default the name with the TIA extension.</param>
+        /// <returns>The object created.</returns>
+        public static ITcGatewayObject CreateItem(TcAdapterManager adapter, string name, VersionedObjectType type = VersionedObjectType.LibraryObject, string fileName = null)
+        {
+            var teamcenterType = type == VersionedObjectType.LibraryObject ? "T4TiaLibrary" : "T4TiaProject";
+            var ids = adapter.GetItemIdAndRevisionId(teamcenterType);
+            var tcObject = new TcGatewayObject { ItemId = ids["ItemId"], RevisionId = ids["RevisionId"], Name = name, Type = type, TeamcenterType = teamcenterType, Comment = "First" };
+            tcObject.ArchiveFilePath = WriteFile(fileName ?? name + (type == VersionedObjectType.LibraryObject ? ".zal16" : ".zap16"), name);
+            adapter.CreateItem(tcObject);
+            return tcObject;
+        }
+
+        /// <summary>
+        /// Writes a file into a new temporary folder.
+        /// </summary>
+        /// <param name="fileName">The file's name.</param>
+        /// <param name="content">The content.</param>
+        /// <returns>The file's path.</returns>
+        public static string WriteFile(string fileName, string content)
+        {
+            var path = Path.Combine(Directory.CreateTempSubdirectory("tc-tests").FullName, fileName);
+            File.WriteAllText(path, content);
+            return path;
+        }
+
+        /// <summary>
         /// Hands the adapter a fresh AES key encrypted with its public key, and encrypts the password with it.
         /// </summary>
         /// <param name="adapter">The adapter.</param>
         /// <param name="password">The password.</param>
         /// <returns>The encrypted password.</returns>
-        private static byte[] EncryptPassword(ICryptoService adapter, string password)
+        public static byte[] EncryptPassword(ICryptoService adapter, string password)
         {
             using (var rsa = new RSACryptoServiceProvider())
             using (var aes = Aes.Create())
