@@ -85,14 +85,6 @@ namespace Teamcenter.Soa.Exceptions
     /// </summary>
     public class CanceledOperationException : Exception
     {
-        /// <summary>
-        /// Initializes a new instance of the <see cref="CanceledOperationException"/> class.
-        /// </summary>
-        /// <param name="message">The message.</param>
-        public CanceledOperationException(string message)
-            : base(message)
-        {
-        }
     }
 }
 

@@ -234,8 +234,8 @@ namespace Teamcenter.Soa.Client.Model
         /// <summary>Gets the display name.</summary>
         public string UIFValue { get; internal set; }
 
-        /// <summary>Gets the parent type.</summary>
-        public SoaType Parent { get; internal set; }
+        /// <summary>Gets or sets the parent type.</summary>
+        internal SoaType Parent { get; set; }
 
         /// <summary>Gets the type's own property definitions.</summary>
         internal Dictionary<string, PropertyDescription> Properties { get; } = new Dictionary<string, PropertyDescription>();
@@ -282,9 +282,6 @@ namespace Teamcenter.Soa.Client.Model
     /// </summary>
     public class PropertyDescription
     {
-        /// <summary>Gets the name.</summary>
-        public string Name { get; internal set; }
-
         /// <summary>Gets the display name.</summary>
         public string UiName { get; internal set; }
 

@@ -231,8 +231,7 @@ namespace Teamcenter.Services.Strong.Core
             return new GetItemCreationRelatedInfoResponse
             {
                 RevTypeName = typeName + "Revision",
-                FormAttrs = new[] { new FormAttributesInfo { FormType = typeName + " Master" }, new FormAttributesInfo { FormType = typeName + "Revision Master" } },
-                ServiceData = new ServiceData()
+                FormAttrs = new[] { new FormAttributesInfo { FormType = typeName + " Master" }, new FormAttributesInfo { FormType = typeName + "Revision Master" } }
             };
         }
 
@@ -254,7 +253,7 @@ namespace Teamcenter.Services.Strong.Core
                     created.ForEach(response.ServiceData.AddCreated);
                 }
 
-                return new CreateOut { ClientId = input.ClientId, Objects = created.ToArray() };
+                return new CreateOut { Objects = created.ToArray() };
             }).ToArray();
             return response;
         }
@@ -893,10 +892,8 @@ namespace Teamcenter.Services.Strong.Administration
             var user = groupMember.Values["user"];
             return new CheckAccessorsPrivilegesResponse
             {
-                ServiceData = new ServiceData(),
                 PrivilegeReports = objects.Select(modelObject => new PrivilegeReport
                 {
-                    Object = modelObject,
                     PrivilegeInfos = privilegeNames.Select(name => new Privilege
                     {
                         PrivilegeName = name,

@@ -44,6 +44,7 @@ namespace Teamcenter.Soa.Client
         {
             this.VolumePath = Path.Combine(Path.GetTempPath(), "tc-site-volumes", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(this.VolumePath);
+            AppDomain.CurrentDomain.ProcessExit += (sender, arguments) => Directory.Delete(this.VolumePath, true);
             foreach (var typeName in s_SystemTypes)
             {
                 this.Types.Add(typeName, new SoaType { Name = typeName, UIFValue = typeName });
@@ -53,8 +54,8 @@ namespace Teamcenter.Soa.Client
         /// <summary>Gets or sets the server's major version.</summary>
         public int ServerMajorVersion { get; set; }
 
-        /// <summary>Gets or sets the server's encoding.</summary>
-        public string Encoding { get; set; }
+        /// <summary>Gets the server's encoding.</summary>
+        internal string Encoding { get; private set; }
 
         /// <summary>Gets the types by name.</summary>
         internal Dictionary<string, SoaType> Types { get; } = new Dictionary<string, SoaType>();
@@ -698,7 +699,6 @@ namespace Teamcenter.Soa.Client
                         var definition = property.Value;
                         type.Properties.Add(property.Name, new PropertyDescription
                         {
-                            Name = property.Name,
                             UiName = definition.GetProperty("display").GetString(),
                             ValueType = Number(definition, "valueType", 8),
                             PropType = Number(definition, "kind", 1),

@@ -143,9 +143,6 @@ namespace Teamcenter.Services.Strong.Core._2007_01.DataManagement
 
         /// <summary>Gets or sets the master forms: the item's, then the revision's.</summary>
         public FormAttributesInfo[] FormAttrs { get; set; }
-
-        /// <summary>Gets or sets the service data.</summary>
-        public ServiceData ServiceData { get; set; }
     }
 
     /// <summary>A master form type.</summary>
@@ -197,9 +194,6 @@ namespace Teamcenter.Services.Strong.Core._2008_06.DataManagement
     /// <summary>An object to create.</summary>
     public class CreateIn
     {
-        /// <summary>Gets or sets the client id.</summary>
-        public string ClientId { get; set; }
-
         /// <summary>Gets or sets the input.</summary>
         public CreateInput Data { get; set; }
     }
@@ -245,9 +239,6 @@ namespace Teamcenter.Services.Strong.Core._2008_06.DataManagement
     /// <summary>The objects created for one input.</summary>
     public class CreateOut
     {
-        /// <summary>Gets or sets the client id.</summary>
-        public string ClientId { get; set; }
-
         /// <summary>Gets or sets the objects.</summary>
         public ModelObject[] Objects { get; set; }
     }
@@ -684,17 +675,11 @@ namespace Teamcenter.Services.Strong.Administration._2006_03.IRM
     {
         /// <summary>Gets or sets the privileges per object.</summary>
         public PrivilegeReport[] PrivilegeReports { get; set; }
-
-        /// <summary>Gets or sets the service data.</summary>
-        public ServiceData ServiceData { get; set; }
     }
 
     /// <summary>The privileges on one object.</summary>
     public class PrivilegeReport
     {
-        /// <summary>Gets or sets the object.</summary>
-        public ModelObject Object { get; set; }
-
         /// <summary>Gets or sets the privileges, in the order asked.</summary>
         public Privilege[] PrivilegeInfos { get; set; }
     }
