@@ -235,6 +235,27 @@ namespace TcAdapter.Tests
             Assert.False(adapter.IsItemExists("004711"));
         }
 
+        [Theory]
+        [InlineData("guest", "Motor.zal16", "UploadError")]
+        [InlineData("engineer", null, "UploadError")]
+        [InlineData("engineer", "Motor.zal16", "CreateItemError", "unbrowsed-folder")]
+        public void FailedUploadOrFolderRollsTheItemBack(string user, string fileName, string messageId, string folderId = null)
+        {
+            var adapter = new TcAdapterManager();
+            try
+            {
+                Gateway.Connect(adapter, "rollback", user);
+            }
+            catch (TcGatewayAdapterWarning)
+            {
+            }
+
+            var library = new TcGatewayObject { ItemId = "004712", RevisionId = "A", Name = "Motor", TeamcenterType = "T4TiaLibrary", FolderId = folderId, ArchiveFilePath = fileName == null ? null : Gateway.WriteFile(fileName, "motor") };
+
+            Assert.Equal(messageId, Assert.Throws<TcGatewayAdapterException>(() => adapter.CreateItem(library)).MessageId);
+            Assert.False(adapter.IsItemExists("004712"));
+        }
+
         [Fact]
         public void ReviseOfMissingItemsAndRevisionsAndOfAnExistingRevisionFails()
         {
