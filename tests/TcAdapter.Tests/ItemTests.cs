@@ -146,6 +146,8 @@ namespace TcAdapter.Tests
             Assert.All(found, o => Assert.Equal(VersionedObjectType.LibraryObject, o.Type));
             Assert.Equal("Plant", Assert.Single(projects).Name);
             Assert.Equal(VersionedObjectType.ProjectObject, projects[0].Type);
+            Assert.Single(adapter.GetSearchResult(new TcGatewaySearchParams { ItemId = motor.ItemId, RevisionId = "B" }));
+            Assert.Empty(adapter.GetSearchResult(new TcGatewaySearchParams { ItemId = motor.ItemId, RevisionId = "C" }));
             Assert.Equal(new[] { "A", "B" }, details.Select(d => d.TcGatewayObject.RevisionId));
             Assert.All(details, d => Assert.Equal(TeamcenterStatus.None, d.DatasetStatus));
         }
