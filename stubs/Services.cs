@@ -16,6 +16,32 @@ using Teamcenter.Soa.Client;
 using Teamcenter.Soa.Client.Model;
 using Teamcenter.Soa.Client.Model.Strong;
 
+namespace Teamcenter.Services
+{
+    /// <summary>
+    /// A service of the stand-in: it works on the site of its connection.
+    /// </summary>
+    /// <typeparam name="TService">The service.</typeparam>
+    public abstract class Service<TService>
+        where TService : Service<TService>, new()
+    {
+        /// <summary>Gets the connection.</summary>
+        protected Connection Connection { get; private set; }
+
+        /// <summary>
+        /// Gets the service of a connection.
+        /// </summary>
+        /// <param name="connection">The connection.</param>
+        /// <returns>The service.</returns>
+        public static TService getService(Connection connection)
+        {
+            var service = new TService();
+            service.Connection = connection;
+            return service;
+        }
+    }
+}
+
 namespace Teamcenter.Services.Strong.Core
 {
     using Teamcenter.Services.Strong.Core._2006_03.Session;
@@ -27,25 +53,8 @@ namespace Teamcenter.Services.Strong.Core
     /// <summary>
     /// Login, logout and session information.
     /// </summary>
-    public class SessionService
+    public class SessionService : Service<SessionService>
     {
-        private readonly Connection m_Connection;
-
-        private SessionService(Connection connection)
-        {
-            this.m_Connection = connection;
-        }
-
-        /// <summary>
-        /// Gets the service of a connection.
-        /// </summary>
-        /// <param name="connection">The connection.</param>
-        /// <returns>The service.</returns>
-        public static SessionService getService(Connection connection)
-        {
-            return new SessionService(connection);
-        }
-
         /// <summary>
         /// Logs a user in.
         /// </summary>
@@ -58,7 +67,7 @@ namespace Teamcenter.Services.Strong.Core
         /// <returns>The user, the group member and partial errors for a group or role not had.</returns>
         public LoginResponse Login(string username, string password, string group, string role, string locale, string sessionDiscriminator)
         {
-            return this.m_Connection.Site.Login(this.m_Connection, username, password, group, role);
+            return this.Connection.Site.Login(this.Connection, username, password, group, role);
         }
 
         /// <summary>
@@ -67,8 +76,8 @@ namespace Teamcenter.Services.Strong.Core
         /// <returns>The group member.</returns>
         public GetSessionGroupMemberResponse GetSessionGroupMember()
         {
-            this.m_Connection.RequireUser();
-            return new GetSessionGroupMemberResponse { GroupMember = this.m_Connection.GroupMember };
+            this.Connection.RequireUser();
+            return new GetSessionGroupMemberResponse { GroupMember = this.Connection.GroupMember };
         }
 
         /// <summary>
@@ -77,8 +86,8 @@ namespace Teamcenter.Services.Strong.Core
         /// <returns>The information; ExtraInfo holds TcServerEncoding.</returns>
         public GetTCSessionInfoResponse GetTCSessionInfo()
         {
-            this.m_Connection.RequireUser();
-            return new GetTCSessionInfoResponse { ExtraInfo = new Hashtable { { "TcServerEncoding", this.m_Connection.Site.Encoding } } };
+            this.Connection.RequireUser();
+            return new GetTCSessionInfoResponse { ExtraInfo = new Hashtable { { "TcServerEncoding", this.Connection.Site.Encoding } } };
         }
 
         /// <summary>
@@ -87,9 +96,9 @@ namespace Teamcenter.Services.Strong.Core
         /// <returns>The service data.</returns>
         public ServiceData Logout()
         {
-            this.m_Connection.RequireUser();
-            this.m_Connection.User = null;
-            this.m_Connection.GroupMember = null;
+            this.Connection.RequireUser();
+            this.Connection.User = null;
+            this.Connection.GroupMember = null;
             return new ServiceData();
         }
     }
@@ -97,26 +106,9 @@ namespace Teamcenter.Services.Strong.Core
     /// <summary>
     /// Loading, creating, changing and deleting business objects.
     /// </summary>
-    public class DataManagementService
+    public class DataManagementService : Service<DataManagementService>
     {
-        private readonly Connection m_Connection;
-
-        private DataManagementService(Connection connection)
-        {
-            this.m_Connection = connection;
-        }
-
-        private Site Site => this.m_Connection.Site;
-
-        /// <summary>
-        /// Gets the service of a connection.
-        /// </summary>
-        /// <param name="connection">The connection.</param>
-        /// <returns>The service.</returns>
-        public static DataManagementService getService(Connection connection)
-        {
-            return new DataManagementService(connection);
-        }
+        private Site Site => this.Connection.Site;
 
         /// <summary>
         /// Loads objects by unique id.
@@ -125,7 +117,7 @@ namespace Teamcenter.Services.Strong.Core
         /// <returns>The objects as plain objects; a partial error for each unknown id.</returns>
         public ServiceData LoadObjects(string[] uids)
         {
-            this.m_Connection.RequireUser();
+            this.Connection.RequireUser();
             var serviceData = new ServiceData();
             foreach (var uid in uids)
             {
@@ -180,7 +172,7 @@ namespace Teamcenter.Services.Strong.Core
         /// <returns>The ids per input index.</returns>
         public GenerateItemIdsAndInitialRevisionIdsResponse GenerateItemIdsAndInitialRevisionIds(GenerateItemIdsAndInitialRevisionIdsProperties[] properties)
         {
-            this.m_Connection.RequireUser();
+            this.Connection.RequireUser();
             var response = new GenerateItemIdsAndInitialRevisionIdsResponse { ServiceData = new ServiceData(), OutputItemIdsAndInitialRevisionIds = new Hashtable() };
             for (var index = 0; index < properties.Length; index++)
             {
@@ -204,11 +196,11 @@ namespace Teamcenter.Services.Strong.Core
         /// <returns>The ids per input index.</returns>
         public GenerateRevisionIdsResponse GenerateRevisionIds(GenerateRevisionIdsProperties[] properties)
         {
-            this.m_Connection.RequireUser();
+            this.Connection.RequireUser();
             var response = new GenerateRevisionIdsResponse { ServiceData = new ServiceData(), OutputRevisionIds = new Hashtable() };
             for (var index = 0; index < properties.Length; index++)
             {
-                if (this.Site.CheckUsable(properties[index].Item, this.m_Connection, response.ServiceData, false))
+                if (this.Site.CheckUsable(properties[index].Item, this.Connection, response.ServiceData, false))
                 {
                     var highest = this.Site.ListOf(properties[index].Item, "revision_list").Select(r => (string)r.Values["item_revision_id"])
                         .OrderBy(id => id.Length).ThenBy(id => id, StringComparer.Ordinal).LastOrDefault();
@@ -227,7 +219,7 @@ namespace Teamcenter.Services.Strong.Core
         /// <returns>The revision type and the item's and revision's master form types.</returns>
         public GetItemCreationRelatedInfoResponse GetItemCreationRelatedInfo(string typeName, ModelObject parentObject)
         {
-            this.m_Connection.RequireUser();
+            this.Connection.RequireUser();
             return new GetItemCreationRelatedInfoResponse
             {
                 RevTypeName = typeName + "Revision",
@@ -242,7 +234,7 @@ namespace Teamcenter.Services.Strong.Core
         /// <returns>Per input the objects created: item, item master form, revision, revision master form.</returns>
         public CreateResponse CreateObjects(CreateIn[] inputs)
         {
-            var user = this.m_Connection.RequireUser();
+            var user = this.Connection.RequireUser();
             var response = new CreateResponse { ServiceData = new ServiceData() };
             response.Output = inputs.Select(input =>
             {
@@ -278,9 +270,9 @@ namespace Teamcenter.Services.Strong.Core
         /// <returns>A partial error for each value that does not fit and each object that can't be changed.</returns>
         public ServiceData SetProperties(ModelObject[] objects, Hashtable attributes)
         {
-            this.m_Connection.RequireUser();
+            this.Connection.RequireUser();
             var serviceData = new ServiceData();
-            foreach (var modelObject in objects.Where(o => this.Site.CheckUsable(o, this.m_Connection, serviceData, true)))
+            foreach (var modelObject in objects.Where(o => this.Site.CheckUsable(o, this.Connection, serviceData, true)))
             {
                 var values = new Dictionary<string, object>();
                 foreach (DictionaryEntry entry in attributes)
@@ -335,9 +327,9 @@ namespace Teamcenter.Services.Strong.Core
         /// <returns>A partial error for each object that can't be deleted.</returns>
         public ServiceData DeleteObjects(ModelObject[] objects)
         {
-            this.m_Connection.RequireUser();
+            this.Connection.RequireUser();
             var serviceData = new ServiceData();
-            var deletable = objects.Where(o => this.Site.CheckUsable(o, this.m_Connection, serviceData, true)).ToList();
+            var deletable = objects.Where(o => this.Site.CheckUsable(o, this.Connection, serviceData, true)).ToList();
             foreach (var modelObject in deletable.ToList())
             {
                 var dataset = this.Site.Objects.Values.FirstOrDefault(o => o.Values.GetValueOrDefault("revisions_prop") is List<ModelObject> versions && versions.Contains(modelObject));
@@ -359,9 +351,9 @@ namespace Teamcenter.Services.Strong.Core
         /// <returns>The new revisions by client id; a partial error for each revision id in use.</returns>
         public ReviseResponse2 Revise2(ReviseInfo[] reviseInfos)
         {
-            var user = this.m_Connection.RequireUser();
+            var user = this.Connection.RequireUser();
             var response = new ReviseResponse2 { ServiceData = new ServiceData(), ReviseOutputMap = new Hashtable() };
-            foreach (var reviseInfo in reviseInfos.Where(r => this.Site.CheckUsable(r.BaseItemRevision, this.m_Connection, response.ServiceData, false)))
+            foreach (var reviseInfo in reviseInfos.Where(r => this.Site.CheckUsable(r.BaseItemRevision, this.Connection, response.ServiceData, false)))
             {
                 var baseRevision = reviseInfo.BaseItemRevision;
                 var item = (ModelObject)baseRevision.Values["items_tag"];
@@ -391,9 +383,9 @@ namespace Teamcenter.Services.Strong.Core
         /// <returns>The service data.</returns>
         public ServiceData RemoveNamedReferenceFromDataset(RemoveNamedReferenceFromDatasetInfo[] inputs)
         {
-            this.m_Connection.RequireUser();
+            this.Connection.RequireUser();
             var serviceData = new ServiceData();
-            foreach (var input in inputs.Where(i => this.Site.CheckUsable(i.Dataset, this.m_Connection, serviceData, true)))
+            foreach (var input in inputs.Where(i => this.Site.CheckUsable(i.Dataset, this.Connection, serviceData, true)))
             {
                 var references = this.Site.ListOf(this.Site.ListOf(input.Dataset, "revisions_prop").Last(), "ref_list");
                 foreach (var namedReference in input.NrInfo)
@@ -416,7 +408,7 @@ namespace Teamcenter.Services.Strong.Core
         /// <returns>The types per input.</returns>
         public DisplayableSubBusinessObjectsResponse FindDisplayableSubBusinessObjectsWithDisplayNames(BOWithExclusionIn[] inputs)
         {
-            this.m_Connection.RequireUser();
+            this.Connection.RequireUser();
             var response = new DisplayableSubBusinessObjectsResponse { ServiceData = new ServiceData() };
             response.Output = inputs.Select(input =>
             {
@@ -469,11 +461,11 @@ namespace Teamcenter.Services.Strong.Core
 
         private ServiceData CheckExisting(ModelObject[] objects)
         {
-            this.m_Connection.RequireUser();
+            this.Connection.RequireUser();
             var serviceData = new ServiceData();
             foreach (var modelObject in objects.Where(o => o != null))
             {
-                this.Site.CheckUsable(modelObject, this.m_Connection, serviceData, false);
+                this.Site.CheckUsable(modelObject, this.Connection, serviceData, false);
             }
 
             return serviceData;
@@ -481,7 +473,7 @@ namespace Teamcenter.Services.Strong.Core
 
         private ServiceData ChangeRelations(Relationship[] relationships, Action<List<ModelObject>, ModelObject> change)
         {
-            this.m_Connection.RequireUser();
+            this.Connection.RequireUser();
             var serviceData = new ServiceData();
             foreach (var relationship in relationships)
             {
@@ -489,7 +481,7 @@ namespace Teamcenter.Services.Strong.Core
                 {
                     serviceData.AddError(ErrorCodes.UnknownRelation, "The relation " + relationship.RelationType + " is not supported.");
                 }
-                else if (this.Site.CheckUsable(relationship.PrimaryObject, this.m_Connection, serviceData, true) && this.Site.CheckUsable(relationship.SecondaryObject, this.m_Connection, serviceData, false))
+                else if (this.Site.CheckUsable(relationship.PrimaryObject, this.Connection, serviceData, true) && this.Site.CheckUsable(relationship.SecondaryObject, this.Connection, serviceData, false))
                 {
                     change(this.Site.ListOf(relationship.PrimaryObject, relationship.RelationType), relationship.SecondaryObject);
                 }
@@ -502,25 +494,8 @@ namespace Teamcenter.Services.Strong.Core
     /// <summary>
     /// Check-out and check-in.
     /// </summary>
-    public class ReservationService
+    public class ReservationService : Service<ReservationService>
     {
-        private readonly Connection m_Connection;
-
-        private ReservationService(Connection connection)
-        {
-            this.m_Connection = connection;
-        }
-
-        /// <summary>
-        /// Gets the service of a connection.
-        /// </summary>
-        /// <param name="connection">The connection.</param>
-        /// <returns>The service.</returns>
-        public static ReservationService getService(Connection connection)
-        {
-            return new ReservationService(connection);
-        }
-
         /// <summary>
         /// Checks objects out to the session user.
         /// </summary>
@@ -555,9 +530,9 @@ namespace Teamcenter.Services.Strong.Core
 
         private ServiceData Reserve(ModelObject[] objects, bool isCheckOut)
         {
-            var user = this.m_Connection.RequireUser();
+            var user = this.Connection.RequireUser();
             var serviceData = new ServiceData();
-            foreach (var modelObject in objects.Where(o => this.m_Connection.Site.CheckUsable(o, this.m_Connection, serviceData, false)))
+            foreach (var modelObject in objects.Where(o => this.Connection.Site.CheckUsable(o, this.Connection, serviceData, false)))
             {
                 var holder = modelObject.Values.GetValueOrDefault("checked_out_user");
                 if (isCheckOut ? holder != null : holder != user)
@@ -566,7 +541,7 @@ namespace Teamcenter.Services.Strong.Core
                     continue;
                 }
 
-                this.m_Connection.Site.Set(modelObject, "checked_out_user", isCheckOut ? user : null);
+                this.Connection.Site.Set(modelObject, "checked_out_user", isCheckOut ? user : null);
             }
 
             return serviceData;
@@ -576,25 +551,8 @@ namespace Teamcenter.Services.Strong.Core
     /// <summary>
     /// Projects and the objects assigned to them.
     /// </summary>
-    public class ProjectLevelSecurityService
+    public class ProjectLevelSecurityService : Service<ProjectLevelSecurityService>
     {
-        private readonly Connection m_Connection;
-
-        private ProjectLevelSecurityService(Connection connection)
-        {
-            this.m_Connection = connection;
-        }
-
-        /// <summary>
-        /// Gets the service of a connection.
-        /// </summary>
-        /// <param name="connection">The connection.</param>
-        /// <returns>The service.</returns>
-        public static ProjectLevelSecurityService getService(Connection connection)
-        {
-            return new ProjectLevelSecurityService(connection);
-        }
-
         /// <summary>
         /// Assigns objects to projects; the session user must be privileged in each.
         /// </summary>
@@ -602,8 +560,8 @@ namespace Teamcenter.Services.Strong.Core
         /// <returns>A partial error for each project the user is not privileged in.</returns>
         public ServiceData AssignOrRemoveObjects(AssignedOrRemovedObjects[] inputs)
         {
-            var user = this.m_Connection.RequireUser();
-            var site = this.m_Connection.Site;
+            var user = this.Connection.RequireUser();
+            var site = this.Connection.Site;
             var serviceData = new ServiceData();
             foreach (var input in inputs)
             {
@@ -632,8 +590,8 @@ namespace Teamcenter.Services.Strong.Core
         /// <returns>The projects per input.</returns>
         public UserProjectsInfoResponse GetUserProjects(UserProjectsInfoInput[] inputs)
         {
-            this.m_Connection.RequireUser();
-            var site = this.m_Connection.Site;
+            this.Connection.RequireUser();
+            var site = this.Connection.Site;
             return new UserProjectsInfoResponse
             {
                 ServiceData = new ServiceData(),
@@ -652,25 +610,8 @@ namespace Teamcenter.Services.Strong.Core
     /// <summary>
     /// Lists of values of properties.
     /// </summary>
-    public class LOVService
+    public class LOVService : Service<LOVService>
     {
-        private readonly Connection m_Connection;
-
-        private LOVService(Connection connection)
-        {
-            this.m_Connection = connection;
-        }
-
-        /// <summary>
-        /// Gets the service of a connection.
-        /// </summary>
-        /// <param name="connection">The connection.</param>
-        /// <returns>The service.</returns>
-        public static LOVService getService(Connection connection)
-        {
-            return new LOVService(connection);
-        }
-
         /// <summary>
         /// Gives the first page of the list of values attached to a property.
         /// </summary>
@@ -679,8 +620,8 @@ namespace Teamcenter.Services.Strong.Core
         /// <exception cref="SoaException">The property has no list of values.</exception>
         public LOVSearchResults GetInitialLOVValues(InitialLovData initialData)
         {
-            this.m_Connection.RequireUser();
-            var type = this.m_Connection.ClientMetaModel.GetType(initialData.LovInput.BoName, this.m_Connection);
+            this.Connection.RequireUser();
+            var type = this.Connection.ClientMetaModel.GetType(initialData.LovInput.BoName, this.Connection);
             var lov = type?.GetPropDesc(initialData.PropertyName)?.Lov;
             if (lov == null)
             {
@@ -697,7 +638,7 @@ namespace Teamcenter.Services.Strong.Core
         /// <returns>The page.</returns>
         public LOVSearchResults GetNextLOVValues(LOVData lovData)
         {
-            this.m_Connection.RequireUser();
+            this.Connection.RequireUser();
             return Page(lovData);
         }
 
@@ -731,25 +672,8 @@ namespace Teamcenter.Services.Strong.Cad
     /// <summary>
     /// Parts with their datasets, and attribute mappings.
     /// </summary>
-    public class DataManagementService
+    public class DataManagementService : Service<DataManagementService>
     {
-        private readonly Connection m_Connection;
-
-        private DataManagementService(Connection connection)
-        {
-            this.m_Connection = connection;
-        }
-
-        /// <summary>
-        /// Gets the service of a connection.
-        /// </summary>
-        /// <param name="connection">The connection.</param>
-        /// <returns>The service.</returns>
-        public static DataManagementService getService(Connection connection)
-        {
-            return new DataManagementService(connection);
-        }
-
         /// <summary>
         /// Creates datasets on revisions, or adds a version to an existing dataset.
         /// </summary>
@@ -758,8 +682,8 @@ namespace Teamcenter.Services.Strong.Cad
         /// <returns>The datasets per part.</returns>
         public CreateOrUpdatePartsResponse CreateOrUpdateParts(PartInfo3[] partInputs, CreateOrUpdatePartsPref preference)
         {
-            var user = this.m_Connection.RequireUser();
-            var site = this.m_Connection.Site;
+            var user = this.Connection.RequireUser();
+            var site = this.Connection.Site;
             var response = new CreateOrUpdatePartsResponse { ServiceData = new ServiceData() };
             response.Output = partInputs.Select(part => new CreateOrUpdatePartsOutput
             {
@@ -774,14 +698,14 @@ namespace Teamcenter.Services.Strong.Cad
                             return null;
                         }
 
-                        if (!site.CheckUsable(part.ItemRevInput.ItemRevision, this.m_Connection, response.ServiceData, true))
+                        if (!site.CheckUsable(part.ItemRevInput.ItemRevision, this.Connection, response.ServiceData, true))
                         {
                             return null;
                         }
 
                         dataset = (Dataset)site.CreateDataset(part.ItemRevInput.ItemRevision, input.Type, input.Name, input.ItemRevRelationName, user);
                     }
-                    else if (!site.CheckUsable(dataset, this.m_Connection, response.ServiceData, true))
+                    else if (!site.CheckUsable(dataset, this.Connection, response.ServiceData, true))
                     {
                         return null;
                     }
@@ -814,8 +738,8 @@ namespace Teamcenter.Services.Strong.Cad
         /// <returns>The mappings; a partial error for each whose property does not exist.</returns>
         public GetAllAttrMappingsResponse GetAllAttrMappings2()
         {
-            this.m_Connection.RequireUser();
-            var site = this.m_Connection.Site;
+            this.Connection.RequireUser();
+            var site = this.Connection.Site;
             var response = new GetAllAttrMappingsResponse { ServiceData = new ServiceData() };
             var infos = new List<AttrMappingInfo>();
             foreach (var definition in site.Objects.Values.Where(o => o.SoaType.Name == "AttrMappingDefinition").OrderBy(o => o.Uid, StringComparer.Ordinal))
@@ -859,25 +783,8 @@ namespace Teamcenter.Services.Strong.Administration
     /// <summary>
     /// Access rules.
     /// </summary>
-    public class IRMService
+    public class IRMService : Service<IRMService>
     {
-        private readonly Connection m_Connection;
-
-        private IRMService(Connection connection)
-        {
-            this.m_Connection = connection;
-        }
-
-        /// <summary>
-        /// Gets the service of a connection.
-        /// </summary>
-        /// <param name="connection">The connection.</param>
-        /// <returns>The service.</returns>
-        public static IRMService getService(Connection connection)
-        {
-            return new IRMService(connection);
-        }
-
         /// <summary>
         /// Tells which privileges a group member has on objects: READ always, WRITE to the owning user
         /// while the object has no release status.
@@ -888,7 +795,7 @@ namespace Teamcenter.Services.Strong.Administration
         /// <returns>A report per object with the privileges in the order asked.</returns>
         public CheckAccessorsPrivilegesResponse CheckAccessorsPrivileges(ModelObject groupMember, ModelObject[] objects, string[] privilegeNames)
         {
-            this.m_Connection.RequireUser();
+            this.Connection.RequireUser();
             var user = groupMember.Values["user"];
             return new CheckAccessorsPrivilegesResponse
             {
@@ -914,36 +821,19 @@ namespace Teamcenter.Services.Strong.Query
     /// <summary>
     /// Saved queries.
     /// </summary>
-    public class SavedQueryService
+    public class SavedQueryService : Service<SavedQueryService>
     {
-        private readonly Connection m_Connection;
-
-        private SavedQueryService(Connection connection)
-        {
-            this.m_Connection = connection;
-        }
-
-        /// <summary>
-        /// Gets the service of a connection.
-        /// </summary>
-        /// <param name="connection">The connection.</param>
-        /// <returns>The service.</returns>
-        public static SavedQueryService getService(Connection connection)
-        {
-            return new SavedQueryService(connection);
-        }
-
         /// <summary>
         /// Gives the site's saved queries.
         /// </summary>
         /// <returns>The queries.</returns>
         public GetSavedQueriesResponse GetSavedQueries()
         {
-            this.m_Connection.RequireUser();
+            this.Connection.RequireUser();
             return new GetSavedQueriesResponse
             {
                 ServiceData = new ServiceData(),
-                Queries = this.m_Connection.Site.Objects.Values.OfType<ImanQuery>().Select(q => new SavedQueryObject { Name = (string)q.Values["object_name"], Query = q }).ToArray()
+                Queries = this.Connection.Site.Objects.Values.OfType<ImanQuery>().Select(q => new SavedQueryObject { Name = (string)q.Values["object_name"], Query = q }).ToArray()
             };
         }
 
@@ -955,8 +845,8 @@ namespace Teamcenter.Services.Strong.Query
         /// <returns>The unique ids found per query; a partial error for each entry a query lacks.</returns>
         public SavedQueriesResponse ExecuteSavedQueries(QueryInput[] inputs)
         {
-            this.m_Connection.RequireUser();
-            var site = this.m_Connection.Site;
+            this.Connection.RequireUser();
+            var site = this.Connection.Site;
             var response = new SavedQueriesResponse { ServiceData = new ServiceData() };
             response.ArrayOfResults = inputs.Select(input =>
             {
