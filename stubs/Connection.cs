@@ -1,6 +1,5 @@
 // Stand-in for the connection classes of the Teamcenter SOA client (Teamcenter is not available here).
 // A Connection binds to the in-process Site of its server address instead of a server.
-using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using Teamcenter.Schemas.Soa._2006_03.Exceptions;
@@ -101,8 +100,6 @@ namespace Teamcenter.Soa.Client
         /// <summary>The option of the read and write timeout.</summary>
         public const string OPT_READ_WRITE_TIMEOUT = "OPT_READ_WRITE_TIMEOUT";
 
-        private readonly Dictionary<string, string> m_Options = new Dictionary<string, string>();
-
         /// <summary>
         /// Initializes a new instance of the <see cref="Connection"/> class.
         /// </summary>
@@ -144,13 +141,12 @@ namespace Teamcenter.Soa.Client
         internal ModelObject GroupMember { get; set; }
 
         /// <summary>
-        /// Sets an option.
+        /// Sets an option; the in-process site answers at once, so no option changes what it does.
         /// </summary>
         /// <param name="name">The option.</param>
         /// <param name="value">The value.</param>
         public void SetOption(string name, string value)
         {
-            this.m_Options[name] = value;
         }
 
         /// <summary>

@@ -350,8 +350,6 @@ namespace Teamcenter.Soa.Client.Model
 
 namespace Teamcenter.Soa.Client.Model.Strong
 {
-    using System.Linq;
-
     /// <summary>An item.</summary>
     public class Item : ModelObject
     {

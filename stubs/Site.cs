@@ -511,7 +511,7 @@ namespace Teamcenter.Soa.Client
             }
 
             this.ListOf(dataset, "revisions_prop").Add(version);
-            this.Set(dataset, "last_mod_date", this.Now());
+            dataset.Values["last_mod_date"] = this.Now();
         }
 
         /// <summary>
