@@ -45,6 +45,7 @@ namespace TcAdapter.Tests
             Assert.Equal("1", version.DatasetVersionId);
             Assert.True(adapter.IsItemExists(library.ItemId));
             Assert.Equal(new[] { "P100" }, adapter.GetRelatedTcProjects(library));
+            Assert.Empty(adapter.GetRelatedTcProjects(Gateway.CreateItem(adapter, "Pump")));
         }
 
         [Fact]
@@ -158,6 +159,8 @@ namespace TcAdapter.Tests
             var adapter = Gateway.Connect("properties");
             var motor = Gateway.CreateItem(adapter, "Motor");
             var conveyor = new TcGatewayObject { ItemId = "000100", RevisionId = "A", Name = "Conveyor" };
+            var plant = new TcGatewayObject { ItemId = adapter.GetItemIdAndRevisionId("T4TiaPlantProject")["ItemId"], RevisionId = "A", Name = "Plant", Type = VersionedObjectType.ProjectObject, TeamcenterType = "T4TiaPlantProject", ArchiveFilePath = Gateway.WriteFile("Plant.zap16", "plant") };
+            adapter.CreateItem(plant);
 
             var own = adapter.GetItemObjectProperties(motor);
             var released = adapter.GetItemObjectProperties(conveyor);
@@ -173,6 +176,8 @@ namespace TcAdapter.Tests
             Assert.Equal("Rudi Reviewer( reviewer )", released.OwningUser);
             Assert.Equal(new[] { "Released", "Released" }, revisionAndDataset.Select(p => p.Status));
             Assert.Equal("TIA Library Dataset", revisionAndDataset[1].DisplayName);
+            Assert.Equal(VersionedObjectType.ProjectObject, adapter.GetItemObjectProperties(plant).Type);
+            Assert.All(adapter.GetRevisionAndDatasetObjectProperties(plant), p => Assert.Equal(VersionedObjectType.ProjectObject, p.Type));
         }
 
         [Fact]

@@ -137,6 +137,16 @@ namespace TcAdapter.Tests
             Assert.Equal(false, revisionB["t4tia_approved"]);
         }
 
+        [Fact]
+        public void ValuesOfAMissingItemOrRevisionAreNotPresentErrors()
+        {
+            var adapter = Gateway.Connect("values-missing");
+            var library = Mappings(adapter)["T4TiaLibrary"];
+
+            Assert.Equal("TcItemNotPresentError", Assert.Throws<TcGatewayAdapterException>(() => adapter.GetValuesOfMappedProperties(new TcGatewayObject { ItemId = "999999", AdditionalProperties = library })).MessageId);
+            Assert.Equal("TcItemRevisionNotPresentError", Assert.Throws<TcGatewayAdapterException>(() => adapter.GetValuesOfMappedProperties(new TcGatewayObject { ItemId = "000100", RevisionId = "B", AdditionalProperties = library })).MessageId);
+        }
+
         private static Dictionary<string, List<ITcAdditionalProperties>> Mappings(TcAdapterManager adapter)
         {
             adapter.GetTypeAndSubtypes("T4TiaLibrary");

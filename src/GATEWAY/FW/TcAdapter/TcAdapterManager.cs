@@ -796,7 +796,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
         {
             ModelObject[] myModelObjects = GetModelObjects(tcGatewayObject, "GetRevisionsError");
             DataManagement.RefreshObjectProperty(new[] { myModelObjects[(int)CheckOutOrCheckIn.DatasetTypeObject] }, new[] { "projects_list", "project_ids" });
-            return myModelObjects[(int)CheckOutOrCheckIn.DatasetTypeObject].GetProperty("projects_list").StringValue.Split(',');
+            return myModelObjects[(int)CheckOutOrCheckIn.DatasetTypeObject].GetProperty("projects_list").StringValue.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
         }
 
         /// <summary>
@@ -1174,6 +1174,10 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                     var revisionSearchParamNames = new[] { "Item ID" };
                     var revisionSearchParamValues = new[] { tcGatewayObject.ItemId };
                     modelObjects = this.GetModelObjectAndItsMasterObject(revisionSearchParamNames, revisionSearchParamValues, "__T4Tia_Item", "IMAN_master_form");
+                    if (modelObjects.Count == 0)
+                    {
+                        throw new TcGatewayAdapterException("TcItemNotPresentError", new[] { "Item ID: ", tcGatewayObject.ItemId });
+                    }
                 }
                 else
                 {
@@ -1181,6 +1185,10 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                     var revisionSearchParamNames = new[] { "Item ID", "Revision" };
                     var revisionSearchParamValues = new[] { tcGatewayObject.ItemId, tcGatewayObject.RevisionId };
                     modelObjects = this.GetModelObjectAndItsMasterObject(revisionSearchParamNames, revisionSearchParamValues, "__T4Tia_ItemRevision", "IMAN_master_form_rev");
+                    if (modelObjects.Count == 0)
+                    {
+                        throw new TcGatewayAdapterException("TcItemRevisionNotPresentError", new[] { "Item ID: ", tcGatewayObject.ItemId, " Revision: ", tcGatewayObject.RevisionId });
+                    }
                 }
 
                 List<string> itemOrRevisionPoperties;
@@ -1797,9 +1805,9 @@ namespace Siemens.Automation.TcGateway.TcAdapter
             ITcGatewayObjectProperties objectProperty = new TcGatewayObjectProperties();
 
             DataManagement.RefreshObjects(new[] { searchedItemModelObject });
-            var objectType = searchedItemModelObject.GetProperty("object_type").StringValue; 
+            var objectType = this.m_TcAdapterUserSession.ClientModel.GetType(searchedItemModelObject.GetProperty("object_type").StringValue, this.m_TcAdapterUserSession.TcConnection);
 
-            if (objectType.Equals("T4TiaProjectRevision") || objectType.Equals("T4TiaProject"))
+            if (objectType.IsInstanceOf("T4TiaProjectRevision") || objectType.IsInstanceOf("T4TiaProject"))
             {
                 objectProperty.Type = VersionedObjectType.ProjectObject;
             }
