@@ -93,6 +93,9 @@ namespace Teamcenter.Soa.Client.Model
         /// <summary>Gets the value as a double.</summary>
         public double DoubleValue => this.m_Value == null ? 0 : Convert.ToDouble(this.m_Value, CultureInfo.InvariantCulture);
 
+        /// <summary>Gets the value as a float.</summary>
+        public float FloatValue => this.m_Value == null ? 0 : Convert.ToSingle(this.m_Value, CultureInfo.InvariantCulture);
+
         /// <summary>Gets the value as a character.</summary>
         public char CharValue => this.m_Value is string text ? (text.Length > 0 ? text[0] : '\0') : this.m_Value == null ? '\0' : Convert.ToChar(this.m_Value, CultureInfo.InvariantCulture);
 

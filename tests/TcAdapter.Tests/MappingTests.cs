@@ -86,7 +86,7 @@ namespace TcAdapter.Tests
             var names = mappings.Values.SelectMany(l => l).SelectMany(p => p.MappedPropertiesList).Select(p => p.Name).OrderBy(n => n, StringComparer.Ordinal);
 
             Assert.Equal(new[] { "T4TiaLibrary", "T4TiaProject" }, mappings.Keys.OrderBy(k => k, StringComparer.Ordinal));
-            Assert.Equal(new[] { "t4tia_approved", "t4tia_catalog_no", "t4tia_commissioned", "t4tia_plant", "t4tia_vendor", "t4tia_voltage", "t4tia_weight" }, names);
+            Assert.Equal(new[] { "t4tia_approved", "t4tia_catalog_no", "t4tia_commissioned", "t4tia_length", "t4tia_plant", "t4tia_vendor", "t4tia_voltage", "t4tia_weight" }, names);
         }
 
         [Fact]
@@ -135,6 +135,20 @@ namespace TcAdapter.Tests
             Assert.Equal(new object[] { "SEW", 15, "C-2" }, new[] { itemValues["t4tia_vendor"], itemValues["t4tia_weight"], itemValues["t4tia_catalog_no"] });
             Assert.Equal(true, revisionA["t4tia_approved"]);
             Assert.Equal(false, revisionB["t4tia_approved"]);
+        }
+
+        [Fact]
+        public void FloatValueIsReadBack()
+        {
+            var adapter = Gateway.Connect("float");
+            var project = new TcGatewayObject { ItemId = "004711", RevisionId = "A", Name = "Plant", Type = VersionedObjectType.ProjectObject, TeamcenterType = "T4TiaProject", ArchiveFilePath = Gateway.WriteFile("Plant.zap16", "plant") };
+            project.AdditionalProperties = Mappings(adapter)["T4TiaProject"];
+            project.AdditionalProperties.SelectMany(l => l.MappedPropertiesList).Single(p => p.Name == "t4tia_length").Value = 12.5f;
+            adapter.CreateItem(project);
+
+            var values = Values(adapter.GetValuesOfMappedProperties(new TcGatewayObject { ItemId = "004711", AdditionalProperties = Mappings(adapter)["T4TiaProject"] }));
+
+            Assert.Equal(12.5f, values["t4tia_length"]);
         }
 
         [Fact]

@@ -2106,6 +2106,9 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 				case TcMappedAttributeType.DoubleType:
 					value = modelObject.GetProperty(propertyName).DoubleValue;
 					break;
+				case TcMappedAttributeType.FloatType:
+					value = modelObject.GetProperty(propertyName).FloatValue;
+					break;
 			}
 
 			return value;
