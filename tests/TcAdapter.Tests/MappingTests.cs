@@ -138,6 +138,17 @@ namespace TcAdapter.Tests
         }
 
         [Fact]
+        public void UnsetMappedValuesAreLeftEmptyOnCreateAndRevise()
+        {
+            var adapter = Gateway.Connect("unset");
+            var library = new TcGatewayObject { ItemId = "004711", RevisionId = "A", Name = "Motor", TeamcenterType = "T4TiaLibrary", AdditionalProperties = Mappings(adapter)["T4TiaLibrary"], ArchiveFilePath = Gateway.WriteFile("Motor.zal16", "motor") };
+            adapter.CreateItem(library);
+            adapter.Revise(new TcGatewayObject { ItemId = "004711", PreviousRevisionId = "A", RevisionId = "B", Name = "Motor", TeamcenterType = "T4TiaLibrary", AdditionalProperties = Mappings(adapter)["T4TiaLibrary"], ArchiveFilePath = library.ArchiveFilePath });
+
+            Assert.Empty(Values(adapter.GetValuesOfMappedProperties(new TcGatewayObject { ItemId = "004711", RevisionId = "B", AdditionalProperties = Mappings(adapter)["T4TiaLibrary"] })));
+        }
+
+        [Fact]
         public void FloatValueIsReadBack()
         {
             var adapter = Gateway.Connect("float");

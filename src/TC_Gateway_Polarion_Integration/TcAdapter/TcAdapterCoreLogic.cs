@@ -479,13 +479,13 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 						{
 							if (!teamcenterPropertiesCollection[tcProperty.PropertyType.ToString()].ContainsKey(tcProperty.Name))
 							{
-								teamcenterPropertiesCollection[TcMappedAttributeType.BoolType.ToString()].Add(tcProperty.Name, bool.Parse(tcProperty.Value.ToString()) ? "true" : "false");
+								teamcenterPropertiesCollection[TcMappedAttributeType.BoolType.ToString()].Add(tcProperty.Name, tcProperty.Value == null ? string.Empty : bool.Parse(tcProperty.Value.ToString()) ? "true" : "false");
 							}
 						}
 						else
 						{
 							Dictionary<string, string> propertyDictionary = new Dictionary<string, string>();
-							propertyDictionary.Add(tcProperty.Name, bool.Parse(tcProperty.Value.ToString()) ? "true" : "false");
+							propertyDictionary.Add(tcProperty.Name, tcProperty.Value == null ? string.Empty : bool.Parse(tcProperty.Value.ToString()) ? "true" : "false");
 							teamcenterPropertiesCollection.Add(TcMappedAttributeType.BoolType.ToString(), propertyDictionary);
 						}
 					}
@@ -533,7 +533,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 						{
 							if (tcProperty.PropertyType == TcMappedAttributeType.BoolType)
 							{
-								itemProperties.Add(tcProperty.Name, new VecStruct() { StringVec = new string[] { bool.Parse(tcProperty.Value.ToString()) ? "true" : "false" } });
+								itemProperties.Add(tcProperty.Name, new VecStruct() { StringVec = new string[] { tcProperty.Value == null ? string.Empty : bool.Parse(tcProperty.Value.ToString()) ? "true" : "false" } });
 							}
 							else
 							{
@@ -548,7 +548,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 					{
 						if (tcProperty.PropertyType == TcMappedAttributeType.BoolType)
 						{
-							itemProperties.Add(tcProperty.Name, new VecStruct() { StringVec = new string[] { bool.Parse(tcProperty.Value.ToString()) ? "true" : "false" } });
+							itemProperties.Add(tcProperty.Name, new VecStruct() { StringVec = new string[] { tcProperty.Value == null ? string.Empty : bool.Parse(tcProperty.Value.ToString()) ? "true" : "false" } });
 						}
 						else
 						{
