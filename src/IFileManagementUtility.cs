@@ -17,7 +17,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
       /// </summary>
       /// <param name="inputs">Dataset write ticket input data.</param>
       /// <returns>ServiceData</returns>
-      ServiceData PutFilesToSever (GetDatasetWriteTicketsInputData[] inputs);
+      ServiceData PutFilesToServer (GetDatasetWriteTicketsInputData[] inputs);
       /// <summary>
       /// This method returns the files from the servers.
       /// </summary>

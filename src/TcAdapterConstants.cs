@@ -107,7 +107,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
       public const int RuntimeProperty = 5;
       public const int TypeReference = 9;
       public const int UntypeReference = 10;
-      public const int ExterenalReference = 11;
+      public const int ExternalReference = 11;
       public const int ErrorCodeForWrongRole = 214102;
       public const int ErrorCodeForEmptyGroup = 214109;
       public const int DatasetIndex = 2;

@@ -46,7 +46,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 		/// <summary>
 		/// An object of type LOV Service
 		/// </summary>
-		private LOVService loVService;
+		private LOVService lovService;
 
 		/// <summary>
 		/// Gets or sets the Teamcenter Data Management object
@@ -104,7 +104,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
         /// <summary>
         /// This caches the items and revision objects created which are used in RollBack Operation.
         /// </summary>
-        public CachedOjects m_CachedOjects;
+        public CachedObjects m_CachedObjects;
 
 		/// <summary>
 		/// This caches the item type objects to differentiate from other types
@@ -140,7 +140,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 		/// </summary>
 		/// <param name="versionedObjectType">Specify whether it is library or project</param>
 		/// <returns>Item id and Item-Revion id as dictionary entries</returns>
-		public Dictionary<string, string> GenerateInitialItemAndItemRevisiosId(string versionedObjectType)
+		public Dictionary<string, string> GenerateInitialItemAndItemRevisionId(string versionedObjectType)
 		{
 			GenerateItemIdsAndInitialRevisionIdsProperties itemIdsAndInitialRevisionIdsProperties = new GenerateItemIdsAndInitialRevisionIdsProperties();
 			itemIdsAndInitialRevisionIdsProperties.Count = 1;
@@ -153,19 +153,19 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 
 			Hashtable itemRevisionIds = idsAndInitialRevisionIdsResponse.OutputItemIdsAndInitialRevisionIds;
 
-			ItemIdsAndInitialRevisionIds ans = null;
+			ItemIdsAndInitialRevisionIds generatedIds = null;
 
 			foreach (object listOfItemIdsGenerated in itemRevisionIds.Values)
 			{
-				ans = ((ItemIdsAndInitialRevisionIds[])listOfItemIdsGenerated)[0];
+				generatedIds = ((ItemIdsAndInitialRevisionIds[])listOfItemIdsGenerated)[0];
 			}
 
 			Dictionary<string, string> idsDictionary = new Dictionary<string, string>();
 
-			if (ans != null)
+			if (generatedIds != null)
 			{
-				idsDictionary.Add("ItemId", ans.NewItemId);
-				idsDictionary.Add("RevisionId", ans.NewRevId);
+				idsDictionary.Add("ItemId", generatedIds.NewItemId);
+				idsDictionary.Add("RevisionId", generatedIds.NewRevId);
 			}
 
 			return idsDictionary;
@@ -342,7 +342,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 			{
 				if (createObjectResponse.Output != null && createObjectResponse.Output.Length > 0 && createObjectResponse.Output[0] != null && createObjectResponse.Output[0].Objects.Length > 2)
 				{
-					CachedOjects cache = new CachedOjects();
+					CachedObjects cache = new CachedObjects();
 					cache.Item = createObjectResponse.Output[0].Objects[0];
 					cache.Revision = createObjectResponse.Output[0].Objects[2];
 					this.RollBack(cache);
@@ -368,7 +368,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 			{
 				if (createObjectResponse.Output.Length > 0 && createObjectResponse.Output[0] != null && createObjectResponse.Output[0].Objects.Length > 2)
 				{
-					CachedOjects cache = new CachedOjects();
+					CachedObjects cache = new CachedObjects();
 					cache.Item = createObjectResponse.Output[0].Objects[0];
 					cache.Revision = createObjectResponse.Output[0].Objects[2];
 					this.RollBack(cache);
@@ -422,11 +422,11 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 
 			if (reviseObjectProperty != null)
 			{
-				foreach (DictionaryEntry itemporteCollection in reviseObjectProperty)
+				foreach (DictionaryEntry revisePropertyEntry in reviseObjectProperty)
 				{
-					if (!itemRevisionProperties.ContainsKey(itemporteCollection.Key))
+					if (!itemRevisionProperties.ContainsKey(revisePropertyEntry.Key))
 					{
-						itemRevisionProperties.Add(itemporteCollection.Key, itemporteCollection.Value);
+						itemRevisionProperties.Add(revisePropertyEntry.Key, revisePropertyEntry.Value);
 					}
 				}
 			}
@@ -434,7 +434,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 			// setting of item level properties in server
 			if (itemProperties.Count > 0)
 			{
-				this.SetPropetiesInServer(new ModelObject[] { itemAndItemRevision[0] }, itemProperties);
+				this.SetPropertiesInServer(new ModelObject[] { itemAndItemRevision[0] }, itemProperties);
 			}
 
 			// setting of item master properties in server
@@ -442,13 +442,13 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 			{
 				this.TcDataManagement.RefreshObjectProperty(new ModelObject[] { itemAndItemRevision[0] }, new string[] { "IMAN_master_form" });
 				ModelObject[] itemMasterObject = itemAndItemRevision[0].GetProperty("IMAN_master_form").ModelObjectArrayValue;
-				this.SetPropetiesInServer(itemMasterObject, itemMasterProperties);
+				this.SetPropertiesInServer(itemMasterObject, itemMasterProperties);
 			}
 
 			// setting of item revision properties in server
 			if (itemRevisionProperties.Count > 0)
 			{
-				this.SetPropetiesInServer(new ModelObject[] { itemAndItemRevision[1] }, itemRevisionProperties);
+				this.SetPropertiesInServer(new ModelObject[] { itemAndItemRevision[1] }, itemRevisionProperties);
 			}
 
 			// setting of item revision master properties in server
@@ -456,7 +456,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 			{
 				this.TcDataManagement.RefreshObjectProperty(new ModelObject[] { itemAndItemRevision[1] }, new string[] { "IMAN_master_form_rev" });
 				ModelObject[] itemRevisionMasterObject = itemAndItemRevision[1].GetProperty("IMAN_master_form_rev").ModelObjectArrayValue;
-				this.SetPropetiesInServer(itemRevisionMasterObject, itemRevisionMasterProperties);
+				this.SetPropertiesInServer(itemRevisionMasterObject, itemRevisionMasterProperties);
 			}
 		}
 
@@ -568,17 +568,17 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 		/// This method is used to set properties in the server
 		/// </summary>
 		/// <param name="modelObjects">Array of model objects</param>
-		/// <param name="hashPropeties">Hash table properties</param>
-		private void SetPropetiesInServer(ModelObject[] modelObjects, Hashtable hashPropeties)
+		/// <param name="hashProperties">Hash table properties</param>
+		private void SetPropertiesInServer(ModelObject[] modelObjects, Hashtable hashProperties)
 		{
-			ServiceData properServiceData = this.TcDataManagement.SetProperties(modelObjects, hashPropeties);
+			ServiceData propertiesServiceData = this.TcDataManagement.SetProperties(modelObjects, hashProperties);
             try
             {
-                this.CheckForServiceError(properServiceData, "SetPropertiesError");
+                this.CheckForServiceError(propertiesServiceData, "SetPropertiesError");
             }
             catch (TcGatewayAdapterException)
             {
-                this.RollBack(this.m_CachedOjects);
+                this.RollBack(this.m_CachedObjects);
                 throw;
             }
 		}
@@ -619,23 +619,23 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 			ServiceData refreshServiceData = this.TcDataManagement.RefreshObjectProperty(new ModelObject[] { updatedPartsResponse.Output[0].DatasetOutput[0].Dataset }, new string[] { "highest_rev_prop", "revision_number", "revisions_prop" });
             this.CheckForServiceError(refreshServiceData, operationErrorId);
 
-			int dataseRevisionNumber = updatedPartsResponse.Output[0].DatasetOutput[0].Dataset.Highest_rev_prop;
+			int datasetRevisionNumber = updatedPartsResponse.Output[0].DatasetOutput[0].Dataset.Highest_rev_prop;
 
 			// Caching of objects for rollBack operation
 			if (!createNewVersion)
 			{
-				this.m_CachedOjects.Dataset[0] = updatedPartsResponse.Output[0].DatasetOutput[0].Dataset;
+				this.m_CachedObjects.Dataset[0] = updatedPartsResponse.Output[0].DatasetOutput[0].Dataset;
 			}
 			else
 			{
 				ModelObject obsoleteDatasetVersion;
 				foreach (ModelObject obj in updatedPartsResponse.Output[0].DatasetOutput[0].Dataset.Revisions_prop)
 				{
-					if (obj.GetProperty("revision_number").IntValue == dataseRevisionNumber)
+					if (obj.GetProperty("revision_number").IntValue == datasetRevisionNumber)
 					{
-						this.m_CachedOjects.Dataset[0] = updatedPartsResponse.Output[0].DatasetOutput[0].Dataset;
+						this.m_CachedObjects.Dataset[0] = updatedPartsResponse.Output[0].DatasetOutput[0].Dataset;
 						obsoleteDatasetVersion = obj;
-						this.m_CachedOjects.Dataset[1] = obsoleteDatasetVersion;
+						this.m_CachedObjects.Dataset[1] = obsoleteDatasetVersion;
 						break;
 					}
 				}
@@ -650,7 +650,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 			this.UploadFileToDataSet(updatedPartsResponse.Output[0], tcGatewayObject, tcGatewayObject.ArchiveFilePath);
 
 			// Return the generated dataset revision number.
-			return Convert.ToString(dataseRevisionNumber);
+			return Convert.ToString(datasetRevisionNumber);
 		}
 
 		/// <summary>
@@ -675,7 +675,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
             this.CheckForServiceError(refreshServiceDataOfRev, "CreateRevisionError");
 			Teamcenter.Services.Strong.Cad._2007_01.DataManagement.CreateOrUpdatePartsResponse updatedPartsResponse = this.TcDataManagement.CreateOrUpdateParts(uploadInput, partsPreferences);
             this.CheckForServiceError(updatedPartsResponse.ServiceData, "CreateRevisionError");
-			this.m_CachedOjects.Dataset[0] = updatedPartsResponse.Output[0].DatasetOutput[0].Dataset;
+			this.m_CachedObjects.Dataset[0] = updatedPartsResponse.Output[0].DatasetOutput[0].Dataset;
 			this.UploadFileToDataSet(updatedPartsResponse.Output[0], tcGatewayObject, tcGatewayObject.ArchiveFilePath);
             ServiceData refreshServiceData = this.TcDataManagement.RefreshObjectProperty(new ModelObject[] { updatedPartsResponse.Output[0].DatasetOutput[0].Dataset }, new string[] { "highest_rev_prop" });
             this.CheckForServiceError(refreshServiceData, "CreateRevisionError");
@@ -704,7 +704,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 				}
 				catch (TcGatewayAdapterException)
 				{
-					this.RollBack(this.m_CachedOjects);
+					this.RollBack(this.m_CachedObjects);
 					throw;
 				}
 			}
@@ -799,17 +799,17 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 		/// <param name="propertiesValue">Properties value array.</param>
 		/// <param name="errorMessageId">Error message id in case of exception</param>
 		/// <returns>Model object.</returns>
-		public ModelObject ExectueQueryAndGetObject(string[] propertiesName, string[] propertiesValue, string queryName, string errorMessageId)
+		public ModelObject ExecuteQueryAndGetObject(string[] propertiesName, string[] propertiesValue, string queryName, string errorMessageId)
 		{
-			GetSavedQueriesResponse getsaveQueriesResponse = this.TcQueryManagement.GetSavedQueries();
-            this.CheckForServiceError(getsaveQueriesResponse.ServiceData, "AssociateItemToTeamcenterProjectError");
-			ImanQuery impanQuery = this.TcQueryManagement.GetSavedQueryObject(queryName, getsaveQueriesResponse);
-			if (impanQuery == null)
+			GetSavedQueriesResponse getSavedQueriesResponse = this.TcQueryManagement.GetSavedQueries();
+            this.CheckForServiceError(getSavedQueriesResponse.ServiceData, "AssociateItemToTeamcenterProjectError");
+			ImanQuery imanQuery = this.TcQueryManagement.GetSavedQueryObject(queryName, getSavedQueriesResponse);
+			if (imanQuery == null)
 			{
 				throw new TcGatewayAdapterException("SearchQueryNotFoundError");
 			}
 
-			Teamcenter.Services.Strong.Query._2007_09.SavedQuery.SavedQueriesResponse executeSavedQueryResponse = this.TcQueryManagement.ExecuteSavedQuery(impanQuery, propertiesName, propertiesValue, 1);
+			Teamcenter.Services.Strong.Query._2007_09.SavedQuery.SavedQueriesResponse executeSavedQueryResponse = this.TcQueryManagement.ExecuteSavedQuery(imanQuery, propertiesName, propertiesValue, 1);
             this.CheckForServiceError(executeSavedQueryResponse.ServiceData, errorMessageId);
 
 			if (executeSavedQueryResponse.ArrayOfResults.Length == 1 && executeSavedQueryResponse.ArrayOfResults[0].ObjectUIDS.Length == 1)
@@ -830,17 +830,17 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 		/// <returns>Model object.</returns>
 		public ModelObject[] ExecuteQueryAndGetObjects(string[] propertiesName, string[] propertiesValue, string queryName, string errorMessageId)
 		{
-			GetSavedQueriesResponse getSaveQueriesResponse = this.TcQueryManagement.GetSavedQueries();
-            this.CheckForServiceError(getSaveQueriesResponse.ServiceData, errorMessageId);
-			ImanQuery impanQuery = this.TcQueryManagement.GetSavedQueryObject(queryName, getSaveQueriesResponse);
-			if (impanQuery == null)
+			GetSavedQueriesResponse getSavedQueriesResponse = this.TcQueryManagement.GetSavedQueries();
+            this.CheckForServiceError(getSavedQueriesResponse.ServiceData, errorMessageId);
+			ImanQuery imanQuery = this.TcQueryManagement.GetSavedQueryObject(queryName, getSavedQueriesResponse);
+			if (imanQuery == null)
 			{
 				throw new TcGatewayAdapterException("SearchQueryNotFoundError");
 			}
 
 			List<ModelObject> models = new List<ModelObject>();
 
-			Teamcenter.Services.Strong.Query._2007_09.SavedQuery.SavedQueriesResponse executeSavedQueryResponse = this.TcQueryManagement.ExecuteSavedQuery(impanQuery, propertiesName, propertiesValue, int.MaxValue);
+			Teamcenter.Services.Strong.Query._2007_09.SavedQuery.SavedQueriesResponse executeSavedQueryResponse = this.TcQueryManagement.ExecuteSavedQuery(imanQuery, propertiesName, propertiesValue, int.MaxValue);
             this.CheckForServiceError(executeSavedQueryResponse.ServiceData, errorMessageId);
 
 			if (executeSavedQueryResponse.ArrayOfResults.Length > 0)
@@ -1021,9 +1021,9 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 		/// <returns>list of values</returns>
 		public ITcPropertyListOfValues FetchLovData(Connection connection, string teamcenterObjectType, string propertyName)
 		{
-			if (this.loVService == null)
+			if (this.lovService == null)
 			{
-				this.loVService = LOVService.getService(connection);
+				this.lovService = LOVService.getService(connection);
 			}
 
 			LOVInput lovInput = new LOVInput();
@@ -1031,9 +1031,9 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 			lovInput.OperationName = "Create";
 			LovFilterData lovFilterData = new LovFilterData { MaxResults = 5000, NumberToReturn = 5000 };
 			InitialLovData initialLovData = new InitialLovData { PropertyName = propertyName, FilterData = lovFilterData, LovInput = lovInput };
-			ITcPropertyListOfValues tePropertyListOfValues = new TcPropertyListOfValues();
+			ITcPropertyListOfValues tcPropertyListOfValues = new TcPropertyListOfValues();
 
-			LOVSearchResults lovResult = loVService.GetInitialLOVValues(initialLovData);
+			LOVSearchResults lovResult = lovService.GetInitialLOVValues(initialLovData);
 			LOVBehaviorData behaviorData = lovResult.BehaviorData;
 
 			string lovValuePropertyName = behaviorData.ColumnNames.LovValueProp;
@@ -1041,29 +1041,29 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 
 			foreach (LOVValueRow lovValueRow in lovResult.LovValues)
 			{
-				((List<object>)tePropertyListOfValues.ListOfValues).Add(((object[])lovValueRow.PropInternalValues[lovValuePropertyName])[0]);
-				tePropertyListOfValues.ListOfDisplayValues.Add(((string[])lovValueRow.PropDisplayValues[lovValuePropertyName])[0]);
+				((List<object>)tcPropertyListOfValues.ListOfValues).Add(((object[])lovValueRow.PropInternalValues[lovValuePropertyName])[0]);
+				tcPropertyListOfValues.ListOfDisplayValues.Add(((string[])lovValueRow.PropDisplayValues[lovValuePropertyName])[0]);
 				if (!string.IsNullOrWhiteSpace(lovValueDescriptionPropertyName))
 				{
-					tePropertyListOfValues.ListOfDescriptions.Add(((string[])lovValueRow.PropDisplayValues[lovValueDescriptionPropertyName])[0]);
+					tcPropertyListOfValues.ListOfDescriptions.Add(((string[])lovValueRow.PropDisplayValues[lovValueDescriptionPropertyName])[0]);
 				}
 			}
 
 			while (lovResult.MoreValuesExist)
 			{
-				lovResult = loVService.GetNextLOVValues(lovResult.LovData);
+				lovResult = lovService.GetNextLOVValues(lovResult.LovData);
 				foreach (LOVValueRow lovValueRow in lovResult.LovValues)
 				{
-					((List<object>)tePropertyListOfValues.ListOfValues).Add(((object[])lovValueRow.PropInternalValues[lovValuePropertyName])[0]);
-					tePropertyListOfValues.ListOfDisplayValues.Add(((string[])lovValueRow.PropDisplayValues[lovValuePropertyName])[0]);
+					((List<object>)tcPropertyListOfValues.ListOfValues).Add(((object[])lovValueRow.PropInternalValues[lovValuePropertyName])[0]);
+					tcPropertyListOfValues.ListOfDisplayValues.Add(((string[])lovValueRow.PropDisplayValues[lovValuePropertyName])[0]);
 					if (!string.IsNullOrWhiteSpace(lovValueDescriptionPropertyName))
 					{
-						tePropertyListOfValues.ListOfDescriptions.Add(((string[])lovValueRow.PropDisplayValues[lovValueDescriptionPropertyName])[0]);
+						tcPropertyListOfValues.ListOfDescriptions.Add(((string[])lovValueRow.PropDisplayValues[lovValueDescriptionPropertyName])[0]);
 					}
 				}
 			}
 
-			return tePropertyListOfValues;
+			return tcPropertyListOfValues;
 		}
 
 		/// <summary>
@@ -1147,15 +1147,15 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 			deepCopyData.IsTargetPrimary = true;
 			deepCopyData.NewName = "TiaItemDataset";
 			deepCopyData.RelationTypeName = "IMAN_specification";
-			string datasetUid = string.Empty;
-			ModelObject specification = this.GetDatasetObject(itemRev, revisionObject, out datasetUid);
+			string errorMessageId = string.Empty;
+			ModelObject specification = this.GetDatasetObject(itemRev, revisionObject, out errorMessageId);
 			deepCopyData.OtherSideObjectTag = specification;
 
 			reviseInfos[0] = new ReviseInfo();
 			reviseInfos[0].BaseItemRevision = itemRevision;
-			List<DeepCopyData> objacks = new List<DeepCopyData>();
-			objacks.Add(deepCopyData);
-			reviseInfos[0].DeepCopyInfo = objacks.ToArray();
+			List<DeepCopyData> deepCopyInfos = new List<DeepCopyData>();
+			deepCopyInfos.Add(deepCopyData);
+			reviseInfos[0].DeepCopyInfo = deepCopyInfos.ToArray();
 			reviseInfos[0].ClientId = "TC4TIA";
 			reviseInfos[0].NewRevId = revisionObject.RevisionId;
 			
@@ -1196,10 +1196,10 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 		/// </summary>
 		/// <param name="modelObject">Model object whose handled</param>
 		/// <param name="user">User model objecr</param>
-		/// <param name="exceptionToBethrown">Flag to throw exception or not</param>
+		/// <param name="exceptionToBeThrown">Flag to throw exception or not</param>
         /// <param name="tcGatewayObject">Gateway object</param>
 		/// <returns>Tells whether current user has checked out the dataset</returns>
-		public bool IsCheckOutByCurrentLoggedInUser(ModelObject modelObject, ModelObject user, bool exceptionToBethrown, ITcGatewayObject tcGatewayObject)
+		public bool IsCheckOutByCurrentLoggedInUser(ModelObject modelObject, ModelObject user, bool exceptionToBeThrown, ITcGatewayObject tcGatewayObject)
 		{
 			bool modelObjectCheckedOut = false;
 
@@ -1214,7 +1214,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 				modelObjectCheckedOut = true;
 			}
 			
-			if (!modelObjectCheckedOut && exceptionToBethrown && checkedOutUser != null)
+			if (!modelObjectCheckedOut && exceptionToBeThrown && checkedOutUser != null)
 			{
 				ServiceData newUser = this.TcDataManagement.RefreshObjectProperty(new ModelObject[] { checkedOutUser }, new string[] { "user_name" });
                 this.CheckForServiceError(newUser, "CheckInCheckOutError");
@@ -1515,12 +1515,12 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 			GetDatasetWriteTicketsInputData[] getDatasetWriteTicketsInputDatas = new GetDatasetWriteTicketsInputData[] { ticketsInputData };
 			try
 			{
-				ServiceData commitData = this.TcFileManagement.PutFilesToSever(getDatasetWriteTicketsInputDatas);
+				ServiceData commitData = this.TcFileManagement.PutFilesToServer(getDatasetWriteTicketsInputDatas);
                 this.CheckForServiceError(commitData, "UploadError");
 			}
 			catch (FCCException fcce)
 			{
-				this.RollBack(this.m_CachedOjects);
+				this.RollBack(this.m_CachedObjects);
 				TcGatewayAdapterInnerException tcae = new TcGatewayAdapterInnerException(fcce.Message);
 				throw new TcGatewayAdapterException("UploadError", tcae);
 			}
@@ -1531,13 +1531,13 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 					throw new SoaException(soae.Message);
 				}
 
-				this.RollBack(this.m_CachedOjects);
+				this.RollBack(this.m_CachedObjects);
 				TcGatewayAdapterInnerException tcae = new TcGatewayAdapterInnerException(soae.Message);
 				throw new TcGatewayAdapterException("UploadError", tcae);
 			}
 			catch (ArgumentNullException ane)
 			{
-				this.RollBack(this.m_CachedOjects);
+				this.RollBack(this.m_CachedObjects);
 				StringBuilder errMsg = new StringBuilder(string.Empty);
 				errMsg.Append(ane.Message);
 				TcGatewayAdapterInnerException tcae = new TcGatewayAdapterInnerException(errMsg.ToString());
@@ -1545,7 +1545,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 			}
 			catch (KeyNotFoundException)
 			{
-				this.RollBack(this.m_CachedOjects);
+				this.RollBack(this.m_CachedObjects);
 				throw new TcGatewayAdapterException("TcUTF8Error");
 			}
 		}
@@ -1634,52 +1634,52 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 		/// <summary>
 		/// This method is used to rollback the changes
 		/// </summary>
-		/// <param name="cachedOjects">Cached objects</param>
-		public void RollBack(CachedOjects cachedOjects)
+		/// <param name="cachedObjects">Cached objects</param>
+		public void RollBack(CachedObjects cachedObjects)
 		{
-			if (cachedOjects == null)
+			if (cachedObjects == null)
 			{
 				return;
 			}
 
-			if (cachedOjects.Dataset[0] == null && cachedOjects.Revision != null && cachedOjects.Item != null)
+			if (cachedObjects.Dataset[0] == null && cachedObjects.Revision != null && cachedObjects.Item != null)
 			{
-				this.TcDataManagement.DeleteObjects(new ModelObject[] { cachedOjects.Item });
+				this.TcDataManagement.DeleteObjects(new ModelObject[] { cachedObjects.Item });
 			}
 
-			if (cachedOjects.Dataset[0] != null && cachedOjects.Revision == null && cachedOjects.Item == null)
+			if (cachedObjects.Dataset[0] != null && cachedObjects.Revision == null && cachedObjects.Item == null)
 			{
-				this.TcReservationManagement.CheckIn(new ModelObject[] { cachedOjects.Dataset[0] });
-				this.TcDataManagement.DeleteObjects(new ModelObject[] { cachedOjects.Dataset[1] });
-				this.TcReservationManagement.CheckOut(new ModelObject[] { cachedOjects.Dataset[0] });
+				this.TcReservationManagement.CheckIn(new ModelObject[] { cachedObjects.Dataset[0] });
+				this.TcDataManagement.DeleteObjects(new ModelObject[] { cachedObjects.Dataset[1] });
+				this.TcReservationManagement.CheckOut(new ModelObject[] { cachedObjects.Dataset[0] });
 			}
 
-			if (cachedOjects.Dataset[0] != null && cachedOjects.Revision != null && cachedOjects.Item != null)
+			if (cachedObjects.Dataset[0] != null && cachedObjects.Revision != null && cachedObjects.Item != null)
 			{
-				Teamcenter.Services.Strong.Core._2006_03.DataManagement.Relationship specRelaltionship = new Teamcenter.Services.Strong.Core._2006_03.DataManagement.Relationship();
-				specRelaltionship.PrimaryObject = cachedOjects.Revision;
-				specRelaltionship.SecondaryObject = cachedOjects.Dataset[0];
-				specRelaltionship.RelationType = "IMAN_specification";
-				this.TcDataManagement.DeleteRelation(new Teamcenter.Services.Strong.Core._2006_03.DataManagement.Relationship[] { specRelaltionship });
-				this.TcDataManagement.DeleteObjects(new ModelObject[] { cachedOjects.Item, cachedOjects.Revision, cachedOjects.Dataset[0] });
+				Teamcenter.Services.Strong.Core._2006_03.DataManagement.Relationship specRelationship = new Teamcenter.Services.Strong.Core._2006_03.DataManagement.Relationship();
+				specRelationship.PrimaryObject = cachedObjects.Revision;
+				specRelationship.SecondaryObject = cachedObjects.Dataset[0];
+				specRelationship.RelationType = "IMAN_specification";
+				this.TcDataManagement.DeleteRelation(new Teamcenter.Services.Strong.Core._2006_03.DataManagement.Relationship[] { specRelationship });
+				this.TcDataManagement.DeleteObjects(new ModelObject[] { cachedObjects.Item, cachedObjects.Revision, cachedObjects.Dataset[0] });
 			}
 
-			if (cachedOjects.Dataset[0] != null && cachedOjects.Revision != null && cachedOjects.Item == null)
+			if (cachedObjects.Dataset[0] != null && cachedObjects.Revision != null && cachedObjects.Item == null)
 			{
-				Teamcenter.Services.Strong.Core._2006_03.DataManagement.Relationship specRelaltionship = new Teamcenter.Services.Strong.Core._2006_03.DataManagement.Relationship();
-				specRelaltionship.PrimaryObject = cachedOjects.Revision;
-				specRelaltionship.SecondaryObject = cachedOjects.Dataset[0];
-				specRelaltionship.RelationType = "IMAN_specification";
-				this.TcDataManagement.DeleteRelation(new Teamcenter.Services.Strong.Core._2006_03.DataManagement.Relationship[] { specRelaltionship });
-				this.TcDataManagement.DeleteObjects(new ModelObject[] { cachedOjects.Revision, cachedOjects.Dataset[0] });
+				Teamcenter.Services.Strong.Core._2006_03.DataManagement.Relationship specRelationship = new Teamcenter.Services.Strong.Core._2006_03.DataManagement.Relationship();
+				specRelationship.PrimaryObject = cachedObjects.Revision;
+				specRelationship.SecondaryObject = cachedObjects.Dataset[0];
+				specRelationship.RelationType = "IMAN_specification";
+				this.TcDataManagement.DeleteRelation(new Teamcenter.Services.Strong.Core._2006_03.DataManagement.Relationship[] { specRelationship });
+				this.TcDataManagement.DeleteObjects(new ModelObject[] { cachedObjects.Revision, cachedObjects.Dataset[0] });
 			}
 
-			if (cachedOjects.Dataset[0] == null && cachedOjects.Item == null && cachedOjects.Revision != null)
+			if (cachedObjects.Dataset[0] == null && cachedObjects.Item == null && cachedObjects.Revision != null)
 			{
-				this.TcDataManagement.DeleteObjects(new ModelObject[] { cachedOjects.Revision });
+				this.TcDataManagement.DeleteObjects(new ModelObject[] { cachedObjects.Revision });
 			}
 
-			cachedOjects = null;
+			cachedObjects = null;
 		}
 
 		/// <summary>
@@ -1723,11 +1723,11 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 		/// This method is used to get the custom attributes dictionary
 		/// </summary>
 		/// <param name="lstCadAttrMappingDefinitionList">List of model objects of cad attribute definition</param>
-		/// <param name="lstPropertyDiscriptors">List of property discriptors</param>
+		/// <param name="lstPropertyDescriptors">List of property discriptors</param>
 		/// <param name="dicAdditionAttributes">Dictionary of additional attributes</param>
 		/// <param name="userSession">User session object</param>
 		/// <returns>Additional attributes dictionary</returns>
-		private Dictionary<string, List<ITcAdditionalProperties>> GetCustomAttributesDictionary(List<ModelObject> lstCadAttrMappingDefinitionList, List<PropDescriptor> lstPropertyDiscriptors, Dictionary<string, List<ITcAdditionalProperties>> dicAdditionAttributes, ITcAdapterUserSession userSession)
+		private Dictionary<string, List<ITcAdditionalProperties>> GetCustomAttributesDictionary(List<ModelObject> lstCadAttrMappingDefinitionList, List<PropDescriptor> lstPropertyDescriptors, Dictionary<string, List<ITcAdditionalProperties>> dicAdditionAttributes, ITcAdapterUserSession userSession)
 		{
 			for (int iterator = 0; iterator < lstCadAttrMappingDefinitionList.Count; iterator++)
 			{
@@ -1748,7 +1748,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 							string attributeName = mappingParts[mappingParts.Length - 1].GetProperty("property_name").StringValue;
 							bool isRequired = lstCadAttrMappingDefinitionList[iterator].GetProperty("required").BoolValue;
 							bool isReadOnly = !lstCadAttrMappingDefinitionList[iterator].GetProperty("cad_master").BoolValue;
-							if (this.SetAdditionaAttributes(customAttributes, mappingLevel, tcTypeName, lstPropertyDiscriptors[iterator], attributeName, isRequired, isReadOnly, userSession))
+							if (this.SetAdditionalAttributes(customAttributes, mappingLevel, tcTypeName, lstPropertyDescriptors[iterator], attributeName, isRequired, isReadOnly, userSession))
 							{
 								customAttributes.Name = tcTypeName;
 								customAttributes.DisplayName = displayName;
@@ -1773,7 +1773,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 							{
 								bool isRequired = lstCadAttrMappingDefinitionList[iterator].GetProperty("required").BoolValue;
 								bool isReadOnly = !lstCadAttrMappingDefinitionList[iterator].GetProperty("cad_master").BoolValue;
-								if (!this.AddProperty(additionalProperties, mappingLevel, ref masterListLength, tcTypeName, attributeName, displayName, isRequired, isReadOnly, additionalItemProperties, lstPropertyDiscriptors[iterator], userSession))
+								if (!this.AddProperty(additionalProperties, mappingLevel, ref masterListLength, tcTypeName, attributeName, displayName, isRequired, isReadOnly, additionalItemProperties, lstPropertyDescriptors[iterator], userSession))
 								{
 									break;
 								}
@@ -1799,48 +1799,48 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 		/// </summary>
 		/// <param name="properties">Properties to be set</param>
 		/// <param name="level">Property level</param>
-		/// <param name="masterListLenght">Length of master property list</param>
+		/// <param name="masterListLength">Length of master property list</param>
 		/// <param name="tcTypeName">TC type Name</param>
 		/// <param name="propertyName">Property Name</param>
-		/// <param name="dispalyName">Property displayname</param>
+		/// <param name="displayName">Property displayname</param>
 		/// <param name="isRequired">Property is required or not</param>
 		/// <param name="isReadOnly">Property is readonly or not</param>
 		/// <param name="lstMasterAdditionalProperties">LIst of master additional property.</param>
-		/// <param name="lstPropertyDiscriptors">List of property discriptors</param>
+		/// <param name="propertyDescriptor">Property descriptor</param>
 		/// <param name="userSession">User session object</param>
 		/// <returns>True if property is added else false</returns>
-		private bool AddProperty(ITcAdditionalProperties properties, TcPropertyMappingLevel level, ref int masterListLenght, string tcTypeName, string propertyName, string dispalyName, bool isRequired, bool isReadOnly, List<ITcAdditionalProperties> lstMasterAdditionalProperties, PropDescriptor lstPropertyDiscriptors, ITcAdapterUserSession userSession)
+		private bool AddProperty(ITcAdditionalProperties properties, TcPropertyMappingLevel level, ref int masterListLength, string tcTypeName, string propertyName, string displayName, bool isRequired, bool isReadOnly, List<ITcAdditionalProperties> lstMasterAdditionalProperties, PropDescriptor propertyDescriptor, ITcAdapterUserSession userSession)
 		{
-			ITcProperty attaribute;
+			ITcProperty attribute;
 			if (properties.PropertyMappingLevel == level)
 			{
-				attaribute = this.GetTcProperty(lstPropertyDiscriptors, tcTypeName, propertyName, isRequired, isReadOnly, userSession);
-				if (attaribute == null)
+				attribute = this.GetTcProperty(propertyDescriptor, tcTypeName, propertyName, isRequired, isReadOnly, userSession);
+				if (attribute == null)
 				{
 					return true;
 				}
 
-				properties.MappedPropertiesList.Add(attaribute);
+				properties.MappedPropertiesList.Add(attribute);
 				return false;
 			}
 			else
 			{
-				if (masterListLenght == lstMasterAdditionalProperties.Count())
+				if (masterListLength == lstMasterAdditionalProperties.Count())
 				{
 					ITcAdditionalProperties customAttributes = new TcAdditionalProperties();
-					if (!this.SetAdditionaAttributes(customAttributes, level, tcTypeName, lstPropertyDiscriptors, propertyName, isRequired, isReadOnly, userSession))
+					if (!this.SetAdditionalAttributes(customAttributes, level, tcTypeName, propertyDescriptor, propertyName, isRequired, isReadOnly, userSession))
 					{
 						return true;
 					}
 
 					customAttributes.Name = tcTypeName;
-					customAttributes.DisplayName = dispalyName;
+					customAttributes.DisplayName = displayName;
 					lstMasterAdditionalProperties.Add(customAttributes);
 					return false;
 				}
 				else
 				{
-					masterListLenght = masterListLenght + 1;
+					masterListLength = masterListLength + 1;
 					return true;
 				}
 			}
@@ -1940,59 +1940,59 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 		/// <summary>
 		/// This method is used to set the additional attributes
 		/// </summary>
-		/// <param name="addialItemProperties">List of attributes</param>
+		/// <param name="additionalItemProperties">List of attributes</param>
 		/// <param name="level">Property level as teamcenter's object per SOA</param>
 		/// <param name="tcType">Type name</param>
-		/// <param name="modelObjects">List of property discriptors</param>
+		/// <param name="propertyDescriptor">Property descriptor</param>
 		/// <param name="attributeName">Attribute Name</param>
 		/// <param name="isRequired">Flag to specify whether its required</param>
 		/// <param name="isReadOnly">Flag to specify whether its readonly</param>
 		/// <param name="userSession">User session object</param>
 		/// <returns>True if additional attribute is set else false</returns>
-		private bool SetAdditionaAttributes(ITcAdditionalProperties addialItemProperties, TcPropertyMappingLevel level, string tcType, PropDescriptor modelObjects, string attributeName, bool isRequired, bool isReadOnly, ITcAdapterUserSession userSession)
+		private bool SetAdditionalAttributes(ITcAdditionalProperties additionalItemProperties, TcPropertyMappingLevel level, string tcType, PropDescriptor propertyDescriptor, string attributeName, bool isRequired, bool isReadOnly, ITcAdapterUserSession userSession)
 		{
 			bool propertyFound = false;
-			ITcProperty attaribute = this.GetTcProperty(modelObjects, tcType, attributeName, isRequired, isReadOnly, userSession);
-			if (attaribute == null)
+			ITcProperty attribute = this.GetTcProperty(propertyDescriptor, tcType, attributeName, isRequired, isReadOnly, userSession);
+			if (attribute == null)
 			{
 				return propertyFound;
 			}
 
 			propertyFound = true;
-			addialItemProperties.MappedPropertiesList.Clear();
-			addialItemProperties.MappedPropertiesList.Add(attaribute);
-			addialItemProperties.PropertyMappingLevel = level;
+			additionalItemProperties.MappedPropertiesList.Clear();
+			additionalItemProperties.MappedPropertiesList.Add(attribute);
+			additionalItemProperties.PropertyMappingLevel = level;
 			return propertyFound;
 		}
 
 		/// <summary>
 		/// This method is used to get teamcenter's property.
 		/// </summary>
-		/// <param name="propertyDiscriptor">Property discriptor</param>
+		/// <param name="propertyDescriptor">Property discriptor</param>
 		/// <param name="tcType">TcType</param>
 		/// <param name="isRequired">Flag to specify whether its required</param>
 		/// <param name="userSession">User session object </param>
 		/// <param name="attributeName">Attribute name</param>
 		/// <param name="isReadOnly">Flag to check whether its readonly</param>
 		/// <returns>"ITcProperty" object</returns>
-		private ITcProperty GetTcProperty(PropDescriptor propertyDiscriptor, string tcType, string attributeName, bool isRequired, bool isReadOnly, ITcAdapterUserSession userSession)
+		private ITcProperty GetTcProperty(PropDescriptor propertyDescriptor, string tcType, string attributeName, bool isRequired, bool isReadOnly, ITcAdapterUserSession userSession)
 		{
-			if (propertyDiscriptor.IsArray)
+			if (propertyDescriptor.IsArray)
 			{
 				return null;
 			}
 
-			if (propertyDiscriptor.PropType != 1 && propertyDiscriptor.PropType != 4 && propertyDiscriptor.PropType != 5)
+			if (propertyDescriptor.PropType != 1 && propertyDescriptor.PropType != 4 && propertyDescriptor.PropType != 5)
 			{
 				return null;
 			}
 
-			if (propertyDiscriptor.PropValueType == 9 || propertyDiscriptor.PropValueType == 10 || propertyDiscriptor.PropValueType == 11)
+			if (propertyDescriptor.PropValueType == 9 || propertyDescriptor.PropValueType == 10 || propertyDescriptor.PropValueType == 11)
 			{
 				return null;
 			}
 
-			if (!propertyDiscriptor.IsDisplayable)
+			if (!propertyDescriptor.IsDisplayable)
 			{
 				return null;
 			}
@@ -2016,17 +2016,17 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 			customAttribute.MaxFieldLength = description.MaxLength;
 			customAttribute.DisplayName = description.UiName;
 			customAttribute.Name = attributeName;
-			customAttribute.PropertyType = this.GetPropertyType(propertyDiscriptor.PropValueType);
+			customAttribute.PropertyType = this.GetPropertyType(propertyDescriptor.PropValueType);
 			customAttribute.IsRequired = isRequired || description.Required;
 
-			if (propertyDiscriptor.PropType == 4)
+			if (propertyDescriptor.PropType == 4)
 			{
 				customAttribute.IsCompoundProperty = true;
 			}
 
-			customAttribute.IsReadOnly = isReadOnly || !propertyDiscriptor.IsModifiable;
+			customAttribute.IsReadOnly = isReadOnly || !propertyDescriptor.IsModifiable;
 
-			ModelObject lovModelObject = propertyDiscriptor.Lov;
+			ModelObject lovModelObject = propertyDescriptor.Lov;
 			if (lovModelObject == null)
 			{
 				customAttribute.LovAttributeValue = null;
@@ -2160,11 +2160,11 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 			}
 
 			Dictionary<string, Dictionary<string, string>> teamcenterProperties = new Dictionary<string, Dictionary<string, string>>();
-			foreach (ITcAdditionalProperties tcAdditinalProperties in tcGatewayObject.AdditionalProperties)
+			foreach (ITcAdditionalProperties tcAdditionalProperties in tcGatewayObject.AdditionalProperties)
 			{
-				if (tcAdditinalProperties.PropertyMappingLevel == level)
+				if (tcAdditionalProperties.PropertyMappingLevel == level)
 				{
-					teamcenterProperties = this.GetTeamcenterPropertiesDictionary(tcAdditinalProperties.MappedPropertiesList);
+					teamcenterProperties = this.GetTeamcenterPropertiesDictionary(tcAdditionalProperties.MappedPropertiesList);
 				}
 			}
 
@@ -2313,7 +2313,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 		/// This is the internal class to cache the objects to be roll backed in case of error
 		/// </summary>
 		[InternalUse]
-		public class CachedOjects
+		public class CachedObjects
 		{
 			/// <summary>
 			/// This object is used to cache the Item object.

@@ -82,7 +82,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
         /// <summary>
         /// Gets User Session from Tc
         /// </summary>
-        internal ITcAdapterUserSession TcUserserSession
+        internal ITcAdapterUserSession TcUserSession
         {
             get
             {
@@ -155,11 +155,11 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                 var password = this.Decrypt(encryptedPassword);
                 m_TcAdapterCredentials.FillCredentialParameters(connectionParameters, password);
 
-                m_LoginResponse = TcUserserSession.Login(m_TcAdapterCredentials);
+                m_LoginResponse = TcUserSession.Login(m_TcAdapterCredentials);
 
-                if (TcUserserSession.TcConnection.ClientVersion.major != TcUserserSession.TcConnection.ServerVersion.major)
+                if (TcUserSession.TcConnection.ClientVersion.major != TcUserSession.TcConnection.ServerVersion.major)
                 {
-                    if (TcUserserSession.TcConnection.ClientVersion.major > TcUserserSession.TcConnection.ServerVersion.major)
+                    if (TcUserSession.TcConnection.ClientVersion.major > TcUserSession.TcConnection.ServerVersion.major)
                     {
                         throw new TcGatewayAdapterException("TcClientMajorVersionGreaterError");
                     }
@@ -168,7 +168,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                 }
 
                 InitialiseFileManagementUtility();
-                InitialiseSerivceClasses();
+                InitialiseServiceClasses();
                 SetConnectionCredentials(m_LoginResponse, connectionParameters);
 
                 InitialiseTcCoreLogicClass();
@@ -243,13 +243,13 @@ namespace Siemens.Automation.TcGateway.TcAdapter
         public bool Disconnect()
         {
             bool isDisconnectSuccess;
-            if (this.TcUserserSession == null || this.TcUserserSession.SessionService == null || !this.IsConnected)
+            if (this.TcUserSession == null || this.TcUserSession.SessionService == null || !this.IsConnected)
             {
                 isDisconnectSuccess = true;
             }
             else
             {
-                isDisconnectSuccess = TcUserserSession.Logout();
+                isDisconnectSuccess = TcUserSession.Logout();
             }
 
             this.ClearAllSessionVariables();
@@ -272,7 +272,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 
             try
             {
-                lovData = m_TcAdapterCoreLogic.FetchLovData(TcUserserSession.TcConnection, teamcenterObjectType, propertyName);
+                lovData = m_TcAdapterCoreLogic.FetchLovData(TcUserSession.TcConnection, teamcenterObjectType, propertyName);
             }
             catch (SoaException exception)
             {
@@ -357,7 +357,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 
             try
             {
-                idDictionary = this.m_TcAdapterCoreLogic.GenerateInitialItemAndItemRevisiosId(tcType);
+                idDictionary = this.m_TcAdapterCoreLogic.GenerateInitialItemAndItemRevisionId(tcType);
             }
             catch (SoaException exception)
             {
@@ -532,9 +532,9 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                 ModelObject parentFolderModelObject = m_TcAdapterCoreLogic.GetParentFolderModelObject(tcGatewayObject, m_LoginResponse.User);
 
                 ModelObject[] modelObjects = m_TcAdapterCoreLogic.CreateItem(tcGatewayObject, parentFolderModelObject);
-                this.m_TcAdapterCoreLogic.m_CachedOjects = new TcAdapterCoreLogic.CachedOjects();
-                this.m_TcAdapterCoreLogic.m_CachedOjects.Item = modelObjects[0];
-                this.m_TcAdapterCoreLogic.m_CachedOjects.Revision = modelObjects[1];
+                this.m_TcAdapterCoreLogic.m_CachedObjects = new TcAdapterCoreLogic.CachedObjects();
+                this.m_TcAdapterCoreLogic.m_CachedObjects.Item = modelObjects[0];
+                this.m_TcAdapterCoreLogic.m_CachedObjects.Revision = modelObjects[1];
 
                 this.m_TcAdapterCoreLogic.SetCustomMappingProperties(tcGatewayObject, modelObjects, null, true);
 
@@ -550,7 +550,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                 versionInformation.ItemId = tcGatewayObject.ItemId;
                 versionInformation.UniqueRevisionId = tcGatewayObject.RevisionId;
 
-                this.m_TcAdapterCoreLogic.m_CachedOjects = null;
+                this.m_TcAdapterCoreLogic.m_CachedObjects = null;
             }
             catch (SoaException exception)
             {
@@ -585,7 +585,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
             try
             {
                 ModelObject[] modelObjects = GetModelObjects(versionObject, "CreateVersionError");
-                m_TcAdapterCoreLogic.m_CachedOjects = new TcAdapterCoreLogic.CachedOjects();
+                m_TcAdapterCoreLogic.m_CachedObjects = new TcAdapterCoreLogic.CachedObjects();
 
                 var versionId = m_TcAdapterCoreLogic.CreateDatasetAndUploadFile(modelObjects[0], modelObjects[1], versionObject, "CreateVersionError", modelObjects[2]);
                 versionInformation = new VersionInformation();
@@ -593,7 +593,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                 versionInformation.ItemId = versionObject.ItemId;
         
                 versionInformation.UniqueRevisionId = versionObject.RevisionId;
-                m_TcAdapterCoreLogic.m_CachedOjects = null;
+                m_TcAdapterCoreLogic.m_CachedObjects = null;
             }
             catch (SoaException exception)
             {
@@ -627,7 +627,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 
             try
             {
-                if (CheckIfRevisonExists(revisionObject.ItemId, revisionObject.RevisionId))
+                if (CheckIfRevisionExists(revisionObject.ItemId, revisionObject.RevisionId))
                 {
                     throw new TcGatewayAdapterException("TcItemRevisionPresentError", new[] { "Item ID: ",  revisionObject.ItemId, " Revision: ", revisionObject.RevisionId });
                 }
@@ -636,8 +636,8 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                 
                 versionInformation = new VersionInformation();
                 var revisedItemRevision = this.m_TcAdapterCoreLogic.Revise(modelObjects[0], modelObjects[1], revisionObject);
-                this.m_TcAdapterCoreLogic.m_CachedOjects = new TcAdapterCoreLogic.CachedOjects();
-                this.m_TcAdapterCoreLogic.m_CachedOjects.Revision = revisedItemRevision;
+                this.m_TcAdapterCoreLogic.m_CachedObjects = new TcAdapterCoreLogic.CachedObjects();
+                this.m_TcAdapterCoreLogic.m_CachedObjects.Revision = revisedItemRevision;
 
                 var customAttributeValuesToBeSet = new Hashtable();
                
@@ -649,7 +649,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 
                 versionInformation.DatasetVersionId = versionId;
                 versionInformation.UniqueRevisionId = revisionObject.RevisionId;
-                this.m_TcAdapterCoreLogic.m_CachedOjects = null;
+                this.m_TcAdapterCoreLogic.m_CachedObjects = null;
             }
             catch (SoaException exception)
             {
@@ -763,7 +763,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
             try
             {
                 ModelObject[] myModelObjects = GetModelObjects(tcGatewayObject, "CreateVersionError");
-                TcAdapterCoreLogic.CachedOjects myCachedObjects = new TcAdapterCoreLogic.CachedOjects();
+                TcAdapterCoreLogic.CachedObjects myCachedObjects = new TcAdapterCoreLogic.CachedObjects();
                 DataManagement.RefreshObjectProperty(new[] { myModelObjects[(int)CheckOutOrCheckIn.DatasetTypeObject] }, new[] { "revisions_prop" });
                 int latestDatasetRevision = myModelObjects[(int)CheckOutOrCheckIn.DatasetTypeObject].GetProperty("revisions_prop").ModelObjectArrayValue.Length;
                 myCachedObjects.Dataset[0] = myModelObjects[(int)CheckOutOrCheckIn.DatasetTypeObject];
@@ -1191,11 +1191,11 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                     }
                 }
 
-                List<string> itemOrRevisionPoperties;
+                List<string> itemOrRevisionProperties;
                 List<string> masterFormProperties;
-                List<TcPropertyMappingLevel> myTcPropertyMappingLevels = SetTcPropertyMappingLevels(tcGatewayObject, isItem, out itemOrRevisionPoperties, out masterFormProperties);
+                List<TcPropertyMappingLevel> myTcPropertyMappingLevels = SetTcPropertyMappingLevels(tcGatewayObject, isItem, out itemOrRevisionProperties, out masterFormProperties);
 
-                DataManagement.RefreshObjectProperty(new[] { modelObjects[0] }, itemOrRevisionPoperties.ToArray());
+                DataManagement.RefreshObjectProperty(new[] { modelObjects[0] }, itemOrRevisionProperties.ToArray());
 
                 if (modelObjects.Count == 2)
                 {
@@ -1378,7 +1378,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                 var propertyName = new[] { "Item ID" };
                 var propertyValue = new[] { itemId };
 
-                var searchedModelObjects = this.m_TcAdapterCoreLogic.ExectueQueryAndGetObject(propertyName, propertyValue, "__T4Tia_Item", "CreateItemError");
+                var searchedModelObjects = this.m_TcAdapterCoreLogic.ExecuteQueryAndGetObject(propertyName, propertyValue, "__T4Tia_Item", "CreateItemError");
                 return searchedModelObjects != null;
             }
             catch (SoaException exception)
@@ -1405,7 +1405,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 
             try
             {
-                return this.CheckIfRevisonExists(itemId, revisionId);
+                return this.CheckIfRevisionExists(itemId, revisionId);
             }
             catch (SoaException exception)
             {
@@ -1572,7 +1572,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
             {
                 ModelObject[] modelObjects = this.GetModelObjects(tcGatewayObjectToBeDeleted, "CreateItemError");
 
-                TcAdapterCoreLogic.CachedOjects myCachedObjects = new TcAdapterCoreLogic.CachedOjects();
+                TcAdapterCoreLogic.CachedObjects myCachedObjects = new TcAdapterCoreLogic.CachedObjects();
                 myCachedObjects.Dataset = new[] { modelObjects[(int)CheckOutOrCheckIn.DatasetTypeObject] };
                 myCachedObjects.Item = modelObjects[(int)CheckOutOrCheckIn.ItemTypeObject];
                 myCachedObjects.Revision = modelObjects[(int)CheckOutOrCheckIn.RevisionTypeObject];
@@ -1602,7 +1602,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
             {
                 ModelObject[] modelObjects = this.GetModelObjects(tcGatewayObjectToBeDeleted, "CreateItemError");
 
-                TcAdapterCoreLogic.CachedOjects myCachedObjects = new TcAdapterCoreLogic.CachedOjects();
+                TcAdapterCoreLogic.CachedObjects myCachedObjects = new TcAdapterCoreLogic.CachedObjects();
                 myCachedObjects.Dataset = new[] { modelObjects[(int)CheckOutOrCheckIn.DatasetTypeObject] };
                 myCachedObjects.Item = null;
                 myCachedObjects.Revision = modelObjects[(int)CheckOutOrCheckIn.RevisionTypeObject];
@@ -1731,9 +1731,9 @@ namespace Siemens.Automation.TcGateway.TcAdapter
             //// Fetching Release Status model Objects.
             foreach (ModelObject modelObject in parentModelObjects)
             {
-                foreach (ModelObject releaseStatusModeObject in modelObject.GetProperty("release_statuses").ModelObjectArrayValue)
+                foreach (ModelObject releaseStatusModelObject in modelObject.GetProperty("release_statuses").ModelObjectArrayValue)
                 {
-                    releaseStatusModelObjects.Add(releaseStatusModeObject);
+                    releaseStatusModelObjects.Add(releaseStatusModelObject);
                 }
             }
         }
@@ -1948,7 +1948,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
             {
                 if (this.FileManagement == null)
                 {
-                    this.FileManagement = new TcFileManagementUtility(TcUserserSession);
+                    this.FileManagement = new TcFileManagementUtility(TcUserSession);
                 }
             }
             catch (SoaException exception)
@@ -1980,13 +1980,13 @@ namespace Siemens.Automation.TcGateway.TcAdapter
         /// <summary>
         /// Create Teamcenter Service class instances
         /// </summary>
-        private void InitialiseSerivceClasses()
+        private void InitialiseServiceClasses()
         {
-            this.DataManagement = new TcDataManagement(TcUserserSession.TcConnection);
-            this.TeamcenterProjectManager = new TeamcenterProjectManagement(TcUserserSession.TcConnection);
-            this.QueryManagement = new TcQueryManagement(TcUserserSession.TcConnection);
-            this.ReservationManagement = new TcReservationManagement(TcUserserSession.TcConnection);
-            this.IRMManagement = new TcIRMManagement(TcUserserSession.TcConnection);
+            this.DataManagement = new TcDataManagement(TcUserSession.TcConnection);
+            this.TeamcenterProjectManager = new TeamcenterProjectManagement(TcUserSession.TcConnection);
+            this.QueryManagement = new TcQueryManagement(TcUserSession.TcConnection);
+            this.ReservationManagement = new TcReservationManagement(TcUserSession.TcConnection);
+            this.IRMManagement = new TcIRMManagement(TcUserSession.TcConnection);
         }
 
         /// <summary>
@@ -2047,9 +2047,9 @@ namespace Siemens.Automation.TcGateway.TcAdapter
         /// </summary>
         /// <param name="tcGatewayObject">Teamcenter object element.</param>
         /// <param name="errorMessageId">Error id string to be passed to user in case of error.</param>
-        /// <param name="isRevisonWorkflow">True if method is called for revision workflow</param>
+        /// <param name="isRevisionWorkflow">True if method is called for revision workflow</param>
         /// <returns>ModelObject[].</returns>
-        internal ModelObject[] GetModelObjects(ITcGatewayObject tcGatewayObject, string errorMessageId, bool isRevisonWorkflow = false)
+        internal ModelObject[] GetModelObjects(ITcGatewayObject tcGatewayObject, string errorMessageId, bool isRevisionWorkflow = false)
         {
             ModelObject itemModelObject = null;
             ModelObject revisionModelObject = null;
@@ -2060,7 +2060,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                 var propertyName = new[] { "Item ID" };
                 var propertyValue = new[] { tcGatewayObject.ItemId };
 
-                itemModelObject = this.m_TcAdapterCoreLogic.ExectueQueryAndGetObject(propertyName, propertyValue, "__T4Tia_Item", errorMessageId);
+                itemModelObject = this.m_TcAdapterCoreLogic.ExecuteQueryAndGetObject(propertyName, propertyValue, "__T4Tia_Item", errorMessageId);
 
                 if (itemModelObject == null)
                 {
@@ -2070,7 +2070,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
  
             string rev = tcGatewayObject.RevisionId;
 
-            if (isRevisonWorkflow)
+            if (isRevisionWorkflow)
             {
                 rev = tcGatewayObject.PreviousRevisionId;
             }
@@ -2080,7 +2080,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                 var propertyName = new[] { "Item ID", "Revision" };
                 var propertyValue = new[] { tcGatewayObject.ItemId, rev };
 
-                revisionModelObject = this.m_TcAdapterCoreLogic.ExectueQueryAndGetObject(propertyName, propertyValue, "__T4Tia_ItemRevision", errorMessageId);
+                revisionModelObject = this.m_TcAdapterCoreLogic.ExecuteQueryAndGetObject(propertyName, propertyValue, "__T4Tia_ItemRevision", errorMessageId);
 
                 if (revisionModelObject == null)
                 {
@@ -2116,7 +2116,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
         /// <param name="itemId">The item identifier.</param>
         /// <param name="revisionId">The revision identifier.</param>
         /// <returns>True if exists else false.</returns>
-        internal bool CheckIfRevisonExists(string itemId, string revisionId)
+        internal bool CheckIfRevisionExists(string itemId, string revisionId)
         {
             bool isRevisionExists = false;
 
@@ -2125,7 +2125,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                 var propertyName = new[] { "Item ID", "Revision" };
                 var propertyValue = new[] { itemId, revisionId };
 
-                var revisionModelObject = this.m_TcAdapterCoreLogic.ExectueQueryAndGetObject(propertyName, propertyValue, "__T4Tia_ItemRevision", "CreateRevisionError");
+                var revisionModelObject = this.m_TcAdapterCoreLogic.ExecuteQueryAndGetObject(propertyName, propertyValue, "__T4Tia_ItemRevision", "CreateRevisionError");
 
                 if (revisionModelObject != null)
                 {
@@ -2191,7 +2191,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
         private List<ModelObject> GetModelObjectAndItsMasterObject(string[] properties, string[] propertiesValues, string queryName, string formRelationName)
         {
             var modelObjects = new List<ModelObject>();
-            var foundModelObject = this.m_TcAdapterCoreLogic.ExectueQueryAndGetObject(properties, propertiesValues, queryName, "GetSearchResultError");
+            var foundModelObject = this.m_TcAdapterCoreLogic.ExecuteQueryAndGetObject(properties, propertiesValues, queryName, "GetSearchResultError");
 
             if (null != foundModelObject)
             {
@@ -2214,13 +2214,13 @@ namespace Siemens.Automation.TcGateway.TcAdapter
         /// </summary>
         /// <param name="tcGatewayObject">The tc gateway object.</param>
         /// <param name="isItem">if set to <c>true</c> [is item].</param>
-        /// <param name="itemOrRevisionPoperties">The item or revision poperties.</param>
+        /// <param name="itemOrRevisionProperties">The item or revision poperties.</param>
         /// <param name="masterFormProperties">The master form properties.</param>
         /// <returns>TcPropertyMappingLevel types.</returns>
-        private List<TcPropertyMappingLevel> SetTcPropertyMappingLevels(ITcGatewayObject tcGatewayObject, bool isItem, out List<string> itemOrRevisionPoperties, out List<string> masterFormProperties)
+        private List<TcPropertyMappingLevel> SetTcPropertyMappingLevels(ITcGatewayObject tcGatewayObject, bool isItem, out List<string> itemOrRevisionProperties, out List<string> masterFormProperties)
         {
             var myTcPropertyMappingLevels = new List<TcPropertyMappingLevel>();
-            itemOrRevisionPoperties = new List<string>();
+            itemOrRevisionProperties = new List<string>();
             masterFormProperties = new List<string>();
             if (isItem)
             {
@@ -2239,7 +2239,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                 {
                     foreach (var eachMappedPropertyList in eachAdditionalProperty.MappedPropertiesList)
                     {
-                        itemOrRevisionPoperties.Add(eachMappedPropertyList.Name);
+                        itemOrRevisionProperties.Add(eachMappedPropertyList.Name);
                     }
                     continue;
                 }

@@ -19,14 +19,14 @@ namespace Siemens.Automation.TcGateway.TcAdapter
         private bool m_IsConnected;
         private bool m_IsTcServerUTF8Enabled = false;
 
-        public TcAdapterUserSession(string tcConnectionSting, TcAdapterCredentials tcAdapterCredentials)
+        public TcAdapterUserSession(string tcConnectionString, TcAdapterCredentials tcAdapterCredentials)
         {
             // Create a connection instance: parameter 1 is the Teamcenter server address
             //								 parameter 2 is the CookieCollection
             //								 parameter 3 is the credential that tell how to authenticate when the user logs onto Teamcenter.
             //								 parameter 4 is used by the default implementation in the SDK to format the request and the response
             //								 parameter 5 is the transport protocol
-            m_TcConnection = new Connection(tcConnectionSting, new CookieCollection(), tcAdapterCredentials, SoaConstants.REST, SoaConstants.HTTP, false);
+            m_TcConnection = new Connection(tcConnectionString, new CookieCollection(), tcAdapterCredentials, SoaConstants.REST, SoaConstants.HTTP, false);
             // Create a SessionService
             m_SessionService = SessionService.getService(m_TcConnection);
             // Handle runtime exceptions with our exception handler

@@ -18,7 +18,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 
         #region Interface Implementation
 
-        ServiceData IFileManagementUtility.PutFilesToSever(GetDatasetWriteTicketsInputData[] inputs)
+        ServiceData IFileManagementUtility.PutFilesToServer(GetDatasetWriteTicketsInputData[] inputs)
         {
             return FileManagementUtility.PutFiles(inputs);
         }
