@@ -628,14 +628,12 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 			}
 			else
 			{
-				ModelObject obsoleteDatasetVersion;
 				foreach (ModelObject obj in updatedPartsResponse.Output[0].DatasetOutput[0].Dataset.Revisions_prop)
 				{
 					if (obj.GetProperty("revision_number").IntValue == datasetRevisionNumber)
 					{
 						this.m_CachedObjects.Dataset[0] = updatedPartsResponse.Output[0].DatasetOutput[0].Dataset;
-						obsoleteDatasetVersion = obj;
-						this.m_CachedObjects.Dataset[1] = obsoleteDatasetVersion;
+						this.m_CachedObjects.Dataset[1] = obj;
 						break;
 					}
 				}
@@ -1041,7 +1039,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 
 			foreach (LOVValueRow lovValueRow in lovResult.LovValues)
 			{
-				((List<object>)tcPropertyListOfValues.ListOfValues).Add(((object[])lovValueRow.PropInternalValues[lovValuePropertyName])[0]);
+				tcPropertyListOfValues.ListOfValues.Add(((object[])lovValueRow.PropInternalValues[lovValuePropertyName])[0]);
 				tcPropertyListOfValues.ListOfDisplayValues.Add(((string[])lovValueRow.PropDisplayValues[lovValuePropertyName])[0]);
 				if (!string.IsNullOrWhiteSpace(lovValueDescriptionPropertyName))
 				{
@@ -1054,7 +1052,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 				lovResult = lovService.GetNextLOVValues(lovResult.LovData);
 				foreach (LOVValueRow lovValueRow in lovResult.LovValues)
 				{
-					((List<object>)tcPropertyListOfValues.ListOfValues).Add(((object[])lovValueRow.PropInternalValues[lovValuePropertyName])[0]);
+					tcPropertyListOfValues.ListOfValues.Add(((object[])lovValueRow.PropInternalValues[lovValuePropertyName])[0]);
 					tcPropertyListOfValues.ListOfDisplayValues.Add(((string[])lovValueRow.PropDisplayValues[lovValuePropertyName])[0]);
 					if (!string.IsNullOrWhiteSpace(lovValueDescriptionPropertyName))
 					{
@@ -1159,8 +1157,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 			reviseInfos[0].ClientId = "TC4TIA";
 			reviseInfos[0].NewRevId = revisionObject.RevisionId;
 			
-			ReviseResponse2 res = null;
-			res = this.TcDataManagement.Revise2(reviseInfos);
+			ReviseResponse2 res = this.TcDataManagement.Revise2(reviseInfos);
 
 			if (res != null)
 			{
@@ -1187,7 +1184,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 		/// <returns>Revision id</returns>
 		public string GetRevisionId(ModelObject itemRevision)
 		{
-			ServiceData service = this.TcDataManagement.RefreshObjectProperty(new ModelObject[] { itemRevision }, new string[] { "current_revision_id" });
+			this.TcDataManagement.RefreshObjectProperty(new ModelObject[] { itemRevision }, new string[] { "current_revision_id" });
             return itemRevision.GetPropertyDisplayableValue("current_revision_id");
 		}
 
@@ -1538,9 +1535,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 			catch (ArgumentNullException ane)
 			{
 				this.RollBack(this.m_CachedObjects);
-				StringBuilder errMsg = new StringBuilder(string.Empty);
-				errMsg.Append(ane.Message);
-				TcGatewayAdapterInnerException tcae = new TcGatewayAdapterInnerException(errMsg.ToString());
+				TcGatewayAdapterInnerException tcae = new TcGatewayAdapterInnerException(ane.Message);
 				throw new TcGatewayAdapterException("UploadError", tcae);
 			}
 			catch (KeyNotFoundException)
@@ -1678,8 +1673,6 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 			{
 				this.TcDataManagement.DeleteObjects(new ModelObject[] { cachedObjects.Revision });
 			}
-
-			cachedObjects = null;
 		}
 
 		/// <summary>
@@ -1933,8 +1926,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 		/// <returns>Portal type</returns>
 		private TcMappedAttributeType GetPropertyType(int value)
 		{
-			TcMappedAttributeType type = (TcMappedAttributeType)value;
-			return type;
+			return (TcMappedAttributeType)value;
 		}
 
 		/// <summary>
@@ -2283,10 +2275,10 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 		/// <param name="gatewayObject">Gateway object</param>
 		private void DeleteNameReference(ModelObject modelObject, ITcGatewayObject gatewayObject)
 		{
-			ServiceData refListData = this.TcDataManagement.RefreshObjectProperty(new ModelObject[] { modelObject }, new string[] { "ref_list", "highest_rev_prop" });
+			this.TcDataManagement.RefreshObjectProperty(new ModelObject[] { modelObject }, new string[] { "ref_list", "highest_rev_prop" });
 			ModelObject[] referencedFiles = modelObject.GetProperty("ref_list").ModelObjectArrayValue;
 
-			ServiceData originalFileNameData = this.TcDataManagement.RefreshObjectProperty(referencedFiles, new string[] { "original_file_name" });
+			this.TcDataManagement.RefreshObjectProperty(referencedFiles, new string[] { "original_file_name" });
 
 			string extension = gatewayObject.Type == VersionedObjectType.LibraryVersionedObjectType ? "zal" : "zap";
 			List<string> fileNameList = (from s in referencedFiles

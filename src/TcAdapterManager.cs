@@ -901,8 +901,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                 
 
                 // SearchResult dataset related Properties
-                Dictionary<string, ModelObject> dataSetModelObjects = new Dictionary<string, ModelObject>();
-                dataSetModelObjects = this.GetDatasetModelObjects(modelObjects, itemTcGatewayObject);
+                Dictionary<string, ModelObject> dataSetModelObjects = this.GetDatasetModelObjects(modelObjects, itemTcGatewayObject);
 
                 // Loading dataset properties in rev object 
                 var datasetrevObjects = new List<ModelObject>();
@@ -1967,7 +1966,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                     inner = inner.InnerException;
                 }
 
-                var realException = new TcGatewayAdapterInnerException(Convert.ToString(errorString));
+                var realException = new TcGatewayAdapterInnerException(errorString.ToString());
                 throw new TcGatewayAdapterException("ConnectionError", realException);
             }
             catch (Exception genericException)

@@ -71,7 +71,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 
         public ServiceData LoadObject(string uid)
         {
-            return DatamanagementService.LoadObjects(new List<String> { uid }.ToArray());
+            return DatamanagementService.LoadObjects(new[] { uid });
         }
 
         public GenerateRevisionIdsResponse GenerateRevisionIds(GenerateRevisionIdsProperties[] generateRevisionIdsProperties)
@@ -96,11 +96,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
         /// <returns>ServiceData with results of execution</returns>
         public ServiceData CreateRelations(Relationship[] objects)
         {
-            var isAttached = objects;
-
-            var relationship = DatamanagementService.CreateRelations(isAttached);
-
-            return relationship.ServiceData;
+            return DatamanagementService.CreateRelations(objects).ServiceData;
         }
 
         /// <summary>

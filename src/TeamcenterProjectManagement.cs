@@ -59,7 +59,6 @@ namespace Siemens.Automation.TcGateway.TcAdapter
          }
          set
          {
-            m_CacheDictionary = null;
             m_CacheDictionary = value;
          }
       }
