@@ -434,28 +434,28 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 			// setting of item level properties in server
 			if (itemProperties.Count > 0)
 			{
-				this.SetPropertiesInServer(new ModelObject[] { itemAndItemRevision[0] }, itemProperties);
+				this.SetPropertiesInServer(new ModelObject[] { itemAndItemRevision[TcAdapterConstants.ItemIndex] }, itemProperties);
 			}
 
 			// setting of item master properties in server
 			if (itemMasterProperties.Count > 0)
 			{
-				this.TcDataManagement.RefreshObjectProperty(new ModelObject[] { itemAndItemRevision[0] }, new string[] { "IMAN_master_form" });
-				ModelObject[] itemMasterObject = itemAndItemRevision[0].GetProperty("IMAN_master_form").ModelObjectArrayValue;
+				this.TcDataManagement.RefreshObjectProperty(new ModelObject[] { itemAndItemRevision[TcAdapterConstants.ItemIndex] }, new string[] { "IMAN_master_form" });
+				ModelObject[] itemMasterObject = itemAndItemRevision[TcAdapterConstants.ItemIndex].GetProperty("IMAN_master_form").ModelObjectArrayValue;
 				this.SetPropertiesInServer(itemMasterObject, itemMasterProperties);
 			}
 
 			// setting of item revision properties in server
 			if (itemRevisionProperties.Count > 0)
 			{
-				this.SetPropertiesInServer(new ModelObject[] { itemAndItemRevision[1] }, itemRevisionProperties);
+				this.SetPropertiesInServer(new ModelObject[] { itemAndItemRevision[TcAdapterConstants.ItemRevisionIndex] }, itemRevisionProperties);
 			}
 
 			// setting of item revision master properties in server
 			if (itemRevisionMasterProperties.Count > 0)
 			{
-				this.TcDataManagement.RefreshObjectProperty(new ModelObject[] { itemAndItemRevision[1] }, new string[] { "IMAN_master_form_rev" });
-				ModelObject[] itemRevisionMasterObject = itemAndItemRevision[1].GetProperty("IMAN_master_form_rev").ModelObjectArrayValue;
+				this.TcDataManagement.RefreshObjectProperty(new ModelObject[] { itemAndItemRevision[TcAdapterConstants.ItemRevisionIndex] }, new string[] { "IMAN_master_form_rev" });
+				ModelObject[] itemRevisionMasterObject = itemAndItemRevision[TcAdapterConstants.ItemRevisionIndex].GetProperty("IMAN_master_form_rev").ModelObjectArrayValue;
 				this.SetPropertiesInServer(itemRevisionMasterObject, itemRevisionMasterProperties);
 			}
 		}
@@ -624,7 +624,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 			// Caching of objects for rollBack operation
 			if (!createNewVersion)
 			{
-				this.m_CachedObjects.Dataset[0] = updatedPartsResponse.Output[0].DatasetOutput[0].Dataset;
+				this.m_CachedObjects.Dataset[TcAdapterConstants.DatasetParentObject] = updatedPartsResponse.Output[0].DatasetOutput[0].Dataset;
 			}
 			else
 			{
@@ -632,8 +632,8 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 				{
 					if (obj.GetProperty("revision_number").IntValue == datasetRevisionNumber)
 					{
-						this.m_CachedObjects.Dataset[0] = updatedPartsResponse.Output[0].DatasetOutput[0].Dataset;
-						this.m_CachedObjects.Dataset[1] = obj;
+						this.m_CachedObjects.Dataset[TcAdapterConstants.DatasetParentObject] = updatedPartsResponse.Output[0].DatasetOutput[0].Dataset;
+						this.m_CachedObjects.Dataset[TcAdapterConstants.DatasetVersionObject] = obj;
 						break;
 					}
 				}
@@ -673,7 +673,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
             this.CheckForServiceError(refreshServiceDataOfRev, "CreateRevisionError");
 			Teamcenter.Services.Strong.Cad._2007_01.DataManagement.CreateOrUpdatePartsResponse updatedPartsResponse = this.TcDataManagement.CreateOrUpdateParts(uploadInput, partsPreferences);
             this.CheckForServiceError(updatedPartsResponse.ServiceData, "CreateRevisionError");
-			this.m_CachedObjects.Dataset[0] = updatedPartsResponse.Output[0].DatasetOutput[0].Dataset;
+			this.m_CachedObjects.Dataset[TcAdapterConstants.DatasetParentObject] = updatedPartsResponse.Output[0].DatasetOutput[0].Dataset;
 			this.UploadFileToDataSet(updatedPartsResponse.Output[0], tcGatewayObject, tcGatewayObject.ArchiveFilePath);
             ServiceData refreshServiceData = this.TcDataManagement.RefreshObjectProperty(new ModelObject[] { updatedPartsResponse.Output[0].DatasetOutput[0].Dataset }, new string[] { "highest_rev_prop" });
             this.CheckForServiceError(refreshServiceData, "CreateRevisionError");
@@ -1637,39 +1637,39 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 				return;
 			}
 
-			if (cachedObjects.Dataset[0] == null && cachedObjects.Revision != null && cachedObjects.Item != null)
+			if (cachedObjects.Dataset[TcAdapterConstants.DatasetParentObject] == null && cachedObjects.Revision != null && cachedObjects.Item != null)
 			{
 				this.TcDataManagement.DeleteObjects(new ModelObject[] { cachedObjects.Item });
 			}
 
-			if (cachedObjects.Dataset[0] != null && cachedObjects.Revision == null && cachedObjects.Item == null)
+			if (cachedObjects.Dataset[TcAdapterConstants.DatasetParentObject] != null && cachedObjects.Revision == null && cachedObjects.Item == null)
 			{
-				this.TcReservationManagement.CheckIn(new ModelObject[] { cachedObjects.Dataset[0] });
-				this.TcDataManagement.DeleteObjects(new ModelObject[] { cachedObjects.Dataset[1] });
-				this.TcReservationManagement.CheckOut(new ModelObject[] { cachedObjects.Dataset[0] });
+				this.TcReservationManagement.CheckIn(new ModelObject[] { cachedObjects.Dataset[TcAdapterConstants.DatasetParentObject] });
+				this.TcDataManagement.DeleteObjects(new ModelObject[] { cachedObjects.Dataset[TcAdapterConstants.DatasetVersionObject] });
+				this.TcReservationManagement.CheckOut(new ModelObject[] { cachedObjects.Dataset[TcAdapterConstants.DatasetParentObject] });
 			}
 
-			if (cachedObjects.Dataset[0] != null && cachedObjects.Revision != null && cachedObjects.Item != null)
-			{
-				Teamcenter.Services.Strong.Core._2006_03.DataManagement.Relationship specRelationship = new Teamcenter.Services.Strong.Core._2006_03.DataManagement.Relationship();
-				specRelationship.PrimaryObject = cachedObjects.Revision;
-				specRelationship.SecondaryObject = cachedObjects.Dataset[0];
-				specRelationship.RelationType = "IMAN_specification";
-				this.TcDataManagement.DeleteRelation(new Teamcenter.Services.Strong.Core._2006_03.DataManagement.Relationship[] { specRelationship });
-				this.TcDataManagement.DeleteObjects(new ModelObject[] { cachedObjects.Item, cachedObjects.Revision, cachedObjects.Dataset[0] });
-			}
-
-			if (cachedObjects.Dataset[0] != null && cachedObjects.Revision != null && cachedObjects.Item == null)
+			if (cachedObjects.Dataset[TcAdapterConstants.DatasetParentObject] != null && cachedObjects.Revision != null && cachedObjects.Item != null)
 			{
 				Teamcenter.Services.Strong.Core._2006_03.DataManagement.Relationship specRelationship = new Teamcenter.Services.Strong.Core._2006_03.DataManagement.Relationship();
 				specRelationship.PrimaryObject = cachedObjects.Revision;
-				specRelationship.SecondaryObject = cachedObjects.Dataset[0];
+				specRelationship.SecondaryObject = cachedObjects.Dataset[TcAdapterConstants.DatasetParentObject];
 				specRelationship.RelationType = "IMAN_specification";
 				this.TcDataManagement.DeleteRelation(new Teamcenter.Services.Strong.Core._2006_03.DataManagement.Relationship[] { specRelationship });
-				this.TcDataManagement.DeleteObjects(new ModelObject[] { cachedObjects.Revision, cachedObjects.Dataset[0] });
+				this.TcDataManagement.DeleteObjects(new ModelObject[] { cachedObjects.Item, cachedObjects.Revision, cachedObjects.Dataset[TcAdapterConstants.DatasetParentObject] });
 			}
 
-			if (cachedObjects.Dataset[0] == null && cachedObjects.Item == null && cachedObjects.Revision != null)
+			if (cachedObjects.Dataset[TcAdapterConstants.DatasetParentObject] != null && cachedObjects.Revision != null && cachedObjects.Item == null)
+			{
+				Teamcenter.Services.Strong.Core._2006_03.DataManagement.Relationship specRelationship = new Teamcenter.Services.Strong.Core._2006_03.DataManagement.Relationship();
+				specRelationship.PrimaryObject = cachedObjects.Revision;
+				specRelationship.SecondaryObject = cachedObjects.Dataset[TcAdapterConstants.DatasetParentObject];
+				specRelationship.RelationType = "IMAN_specification";
+				this.TcDataManagement.DeleteRelation(new Teamcenter.Services.Strong.Core._2006_03.DataManagement.Relationship[] { specRelationship });
+				this.TcDataManagement.DeleteObjects(new ModelObject[] { cachedObjects.Revision, cachedObjects.Dataset[TcAdapterConstants.DatasetParentObject] });
+			}
+
+			if (cachedObjects.Dataset[TcAdapterConstants.DatasetParentObject] == null && cachedObjects.Item == null && cachedObjects.Revision != null)
 			{
 				this.TcDataManagement.DeleteObjects(new ModelObject[] { cachedObjects.Revision });
 			}
@@ -1974,12 +1974,12 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 				return null;
 			}
 
-			if (propertyDescriptor.PropType != 1 && propertyDescriptor.PropType != 4 && propertyDescriptor.PropType != 5)
+			if (propertyDescriptor.PropType != TcAdapterConstants.AttributeProperty && propertyDescriptor.PropType != TcAdapterConstants.CompoundProperty && propertyDescriptor.PropType != TcAdapterConstants.RuntimeProperty)
 			{
 				return null;
 			}
 
-			if (propertyDescriptor.PropValueType == 9 || propertyDescriptor.PropValueType == 10 || propertyDescriptor.PropValueType == 11)
+			if (propertyDescriptor.PropValueType == TcAdapterConstants.TypeReference || propertyDescriptor.PropValueType == TcAdapterConstants.UntypeReference || propertyDescriptor.PropValueType == TcAdapterConstants.ExternalReference)
 			{
 				return null;
 			}
@@ -2011,7 +2011,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 			customAttribute.PropertyType = this.GetPropertyType(propertyDescriptor.PropValueType);
 			customAttribute.IsRequired = isRequired || description.Required;
 
-			if (propertyDescriptor.PropType == 4)
+			if (propertyDescriptor.PropType == TcAdapterConstants.CompoundProperty)
 			{
 				customAttribute.IsCompoundProperty = true;
 			}

@@ -533,16 +533,16 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 
                 ModelObject[] modelObjects = m_TcAdapterCoreLogic.CreateItem(tcGatewayObject, parentFolderModelObject);
                 this.m_TcAdapterCoreLogic.m_CachedObjects = new TcAdapterCoreLogic.CachedObjects();
-                this.m_TcAdapterCoreLogic.m_CachedObjects.Item = modelObjects[0];
-                this.m_TcAdapterCoreLogic.m_CachedObjects.Revision = modelObjects[1];
+                this.m_TcAdapterCoreLogic.m_CachedObjects.Item = modelObjects[TcAdapterConstants.ItemIndex];
+                this.m_TcAdapterCoreLogic.m_CachedObjects.Revision = modelObjects[TcAdapterConstants.ItemRevisionIndex];
 
                 this.m_TcAdapterCoreLogic.SetCustomMappingProperties(tcGatewayObject, modelObjects, null, true);
 
-                string versionId = this.m_TcAdapterCoreLogic.CreateDatasetAndUploadFile(modelObjects[0], modelObjects[1], tcGatewayObject, "CreateItemError", null);
+                string versionId = this.m_TcAdapterCoreLogic.CreateDatasetAndUploadFile(modelObjects[TcAdapterConstants.ItemIndex], modelObjects[TcAdapterConstants.ItemRevisionIndex], tcGatewayObject, "CreateItemError", null);
 
                 if (tcGatewayObject.Project != null && tcGatewayObject.Project.Count > 0)
                 {
-                    this.m_TcAdapterCoreLogic.AssociateItemToTeamcenterProjects(modelObjects[0], tcGatewayObject.Project);
+                    this.m_TcAdapterCoreLogic.AssociateItemToTeamcenterProjects(modelObjects[TcAdapterConstants.ItemIndex], tcGatewayObject.Project);
                 }
 
                 versionInformation = new VersionInformation();
@@ -587,7 +587,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                 ModelObject[] modelObjects = GetModelObjects(versionObject, "CreateVersionError");
                 m_TcAdapterCoreLogic.m_CachedObjects = new TcAdapterCoreLogic.CachedObjects();
 
-                var versionId = m_TcAdapterCoreLogic.CreateDatasetAndUploadFile(modelObjects[0], modelObjects[1], versionObject, "CreateVersionError", modelObjects[2]);
+                var versionId = m_TcAdapterCoreLogic.CreateDatasetAndUploadFile(modelObjects[TcAdapterConstants.ItemIndex], modelObjects[TcAdapterConstants.ItemRevisionIndex], versionObject, "CreateVersionError", modelObjects[TcAdapterConstants.DatasetIndex]);
                 versionInformation = new VersionInformation();
                 versionInformation.DatasetVersionId = versionId;
                 versionInformation.ItemId = versionObject.ItemId;
@@ -635,7 +635,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                 ModelObject[] modelObjects = GetModelObjects(revisionObject, "CreateRevisionError", true);
                 
                 versionInformation = new VersionInformation();
-                var revisedItemRevision = this.m_TcAdapterCoreLogic.Revise(modelObjects[0], modelObjects[1], revisionObject);
+                var revisedItemRevision = this.m_TcAdapterCoreLogic.Revise(modelObjects[TcAdapterConstants.ItemIndex], modelObjects[TcAdapterConstants.ItemRevisionIndex], revisionObject);
                 this.m_TcAdapterCoreLogic.m_CachedObjects = new TcAdapterCoreLogic.CachedObjects();
                 this.m_TcAdapterCoreLogic.m_CachedObjects.Revision = revisedItemRevision;
 
@@ -643,9 +643,9 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                
                 customAttributeValuesToBeSet.Add("t4tia_description", new VecStruct { StringVec = new string[] { revisionObject.Comment } });
 
-                this.m_TcAdapterCoreLogic.SetCustomMappingProperties(revisionObject, new[] { modelObjects[0], revisedItemRevision }, customAttributeValuesToBeSet, false);
+                this.m_TcAdapterCoreLogic.SetCustomMappingProperties(revisionObject, new[] { modelObjects[TcAdapterConstants.ItemIndex], revisedItemRevision }, customAttributeValuesToBeSet, false);
 
-                var versionId = this.m_TcAdapterCoreLogic.UploadFileToRevision(modelObjects[0], revisedItemRevision, revisionObject);
+                var versionId = this.m_TcAdapterCoreLogic.UploadFileToRevision(modelObjects[TcAdapterConstants.ItemIndex], revisedItemRevision, revisionObject);
 
                 versionInformation.DatasetVersionId = versionId;
                 versionInformation.UniqueRevisionId = revisionObject.RevisionId;
@@ -684,7 +684,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
             {
                 ModelObject[] modelObjects = GetModelObjects(tcGatewayObject, "GenerateIdError");
                 versionInformation = new VersionInformation();
-                versionInformation.UniqueRevisionId = m_TcAdapterCoreLogic.GenerateNextRevisionId(modelObjects[0], tcGatewayObject);
+                versionInformation.UniqueRevisionId = m_TcAdapterCoreLogic.GenerateNextRevisionId(modelObjects[TcAdapterConstants.ItemIndex], tcGatewayObject);
             }
             catch (SoaException exception)
             {
@@ -766,8 +766,8 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                 TcAdapterCoreLogic.CachedObjects myCachedObjects = new TcAdapterCoreLogic.CachedObjects();
                 DataManagement.RefreshObjectProperty(new[] { myModelObjects[(int)CheckOutOrCheckIn.DatasetTypeObject] }, new[] { "revisions_prop" });
                 int latestDatasetRevision = myModelObjects[(int)CheckOutOrCheckIn.DatasetTypeObject].GetProperty("revisions_prop").ModelObjectArrayValue.Length;
-                myCachedObjects.Dataset[0] = myModelObjects[(int)CheckOutOrCheckIn.DatasetTypeObject];
-                myCachedObjects.Dataset[1] = myModelObjects[(int)CheckOutOrCheckIn.DatasetTypeObject].GetProperty("revisions_prop").ModelObjectArrayValue[latestDatasetRevision - 1];
+                myCachedObjects.Dataset[TcAdapterConstants.DatasetParentObject] = myModelObjects[(int)CheckOutOrCheckIn.DatasetTypeObject];
+                myCachedObjects.Dataset[TcAdapterConstants.DatasetVersionObject] = myModelObjects[(int)CheckOutOrCheckIn.DatasetTypeObject].GetProperty("revisions_prop").ModelObjectArrayValue[latestDatasetRevision - 1];
 
                 this.m_TcAdapterCoreLogic.RollBack(myCachedObjects);
 
@@ -1194,11 +1194,11 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                 List<string> masterFormProperties;
                 List<TcPropertyMappingLevel> myTcPropertyMappingLevels = SetTcPropertyMappingLevels(tcGatewayObject, isItem, out itemOrRevisionProperties, out masterFormProperties);
 
-                DataManagement.RefreshObjectProperty(new[] { modelObjects[0] }, itemOrRevisionProperties.ToArray());
+                DataManagement.RefreshObjectProperty(new[] { modelObjects[(int)MappedAttributeGetterSettter.ItemOrRevision] }, itemOrRevisionProperties.ToArray());
 
                 if (modelObjects.Count == 2)
                 {
-                    DataManagement.RefreshObjectProperty(new[] { modelObjects[1] }, masterFormProperties.ToArray());
+                    DataManagement.RefreshObjectProperty(new[] { modelObjects[(int)MappedAttributeGetterSettter.MasterForm] }, masterFormProperties.ToArray());
                 }
 
                 valueUpdatedCustomProperties = tcGatewayObject.AdditionalProperties;
@@ -1206,11 +1206,11 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                 {
                     if (additionalProperty.PropertyMappingLevel == myTcPropertyMappingLevels[(int)MappedAttributeGetterSettter.ItemOrRevision])
                     {
-                        FillAdditionalAttributesValues(modelObjects[0], additionalProperty);
+                        FillAdditionalAttributesValues(modelObjects[(int)MappedAttributeGetterSettter.ItemOrRevision], additionalProperty);
                     }
                     else if (additionalProperty.PropertyMappingLevel == myTcPropertyMappingLevels[(int)MappedAttributeGetterSettter.MasterForm])
                     {
-                        FillAdditionalAttributesValues(modelObjects[1], additionalProperty);
+                        FillAdditionalAttributesValues(modelObjects[(int)MappedAttributeGetterSettter.MasterForm], additionalProperty);
                     }
                 }
             }
