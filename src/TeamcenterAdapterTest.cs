@@ -165,11 +165,11 @@ namespace Siemens.Automation.TcGateway.TcAdapter
          tcObject.Type = objectType;
          tcObject.Name = name;
          List<ITcGatewayObjectProperties> objectProperties =  m_TcAdapterManager.GetRevisionAndDatasetObjectProperties(tcObject);
-         responseDictionary.Add("OwningUser", objectProperties[1].OwningUser);
-         responseDictionary.Add("LastModified", objectProperties[1].LastModified);
-         responseDictionary.Add("Status", objectProperties[1].Status);
-         responseDictionary.Add("ReadWriteAccess", objectProperties[1].ReadWriteAccess.ToString());
-         responseDictionary.Add("Type", objectProperties[1].Type.ToString());
+         responseDictionary.Add("OwningUser", objectProperties[(int)IconPropertySetter.DataSet].OwningUser);
+         responseDictionary.Add("LastModified", objectProperties[(int)IconPropertySetter.DataSet].LastModified);
+         responseDictionary.Add("Status", objectProperties[(int)IconPropertySetter.DataSet].Status);
+         responseDictionary.Add("ReadWriteAccess", objectProperties[(int)IconPropertySetter.DataSet].ReadWriteAccess.ToString());
+         responseDictionary.Add("Type", objectProperties[(int)IconPropertySetter.DataSet].Type.ToString());
          return responseDictionary;
       }
 
@@ -191,11 +191,11 @@ namespace Siemens.Automation.TcGateway.TcAdapter
          tcObject.RevisionId = revision;
          tcObject.Type = objectType;
          List<ITcGatewayObjectProperties> objectProperties = m_TcAdapterManager.GetRevisionAndDatasetObjectProperties(tcObject);
-         responseDictionary.Add("OwningUser", objectProperties[0].OwningUser);
-         responseDictionary.Add("LastModified", objectProperties[0].LastModified);
-         responseDictionary.Add("Status", objectProperties[0].Status);
-         responseDictionary.Add("ReadWriteAccess", objectProperties[0].ReadWriteAccess.ToString());
-         responseDictionary.Add("Type", objectProperties[0].Type.ToString());
+         responseDictionary.Add("OwningUser", objectProperties[(int)IconPropertySetter.ItemRevision].OwningUser);
+         responseDictionary.Add("LastModified", objectProperties[(int)IconPropertySetter.ItemRevision].LastModified);
+         responseDictionary.Add("Status", objectProperties[(int)IconPropertySetter.ItemRevision].Status);
+         responseDictionary.Add("ReadWriteAccess", objectProperties[(int)IconPropertySetter.ItemRevision].ReadWriteAccess.ToString());
+         responseDictionary.Add("Type", objectProperties[(int)IconPropertySetter.ItemRevision].Type.ToString());
          return responseDictionary;
       }
 
@@ -278,11 +278,11 @@ namespace Siemens.Automation.TcGateway.TcAdapter
             List<ITcGatewayObjectProperties> objectList = m_TcAdapterManager.GetRevisionAndDatasetObjectProperties(tcObject);
             if (typeToValidate == (int)ObjectLevel.RevisionObject)
             {
-               status = objectList[0].Status;
+               status = objectList[(int)IconPropertySetter.ItemRevision].Status;
             }
             if (typeToValidate == (int)ObjectLevel.DatasetObject)
             {
-               status = objectList[1].Status;
+               status = objectList[(int)IconPropertySetter.DataSet].Status;
             }
          }
          return status;
