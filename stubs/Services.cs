@@ -251,7 +251,7 @@ namespace Teamcenter.Services.Strong.Core
         }
 
         /// <summary>
-        /// Creates items; not reached by the adapter's jobs.
+        /// Creates items; no operation of the adapter reaches it.
         /// </summary>
         /// <param name="properties">The items.</param>
         /// <param name="container">The container.</param>
@@ -427,7 +427,7 @@ namespace Teamcenter.Services.Strong.Core
         }
 
         /// <summary>
-        /// Expands relations; not reached by the adapter's jobs.
+        /// Expands relations; no operation of the adapter reaches it.
         /// </summary>
         /// <param name="objects">The objects.</param>
         /// <param name="preference">The preference.</param>
