@@ -1213,8 +1213,8 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 			
 			if (!modelObjectCheckedOut && exceptionToBeThrown && checkedOutUser != null)
 			{
-				ServiceData newUser = this.TcDataManagement.RefreshObjectProperty(new ModelObject[] { checkedOutUser }, new string[] { "user_name" });
-                this.CheckForServiceError(newUser, "CheckInCheckOutError");
+				ServiceData userNameServiceData = this.TcDataManagement.RefreshObjectProperty(new ModelObject[] { checkedOutUser }, new string[] { "user_name" });
+                this.CheckForServiceError(userNameServiceData, "CheckInCheckOutError");
                 string exceptionMessage = "TcLibraryCheckOutByOtherUser";
                 if (tcGatewayObject.Type == Basic.VersionedObjectType.ProjectVersionedObjectType)
                 {

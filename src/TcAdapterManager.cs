@@ -38,9 +38,9 @@ namespace Siemens.Automation.TcGateway.TcAdapter
         #region Private variables
 
         /// <summary>
-        /// The m_ key word size.
+        /// The RSA key size in bits.
         /// </summary>
-        private int m_KeyWordSize = 2048;
+        private int m_KeySize = 2048;
 
         /// <summary>
         /// The m_ tc adapter credentials.
@@ -904,26 +904,26 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                 Dictionary<string, ModelObject> dataSetModelObjects = this.GetDatasetModelObjects(modelObjects, itemTcGatewayObject);
 
                 // Loading dataset properties in rev object 
-                var datasetrevObjects = new List<ModelObject>();
+                var datasetRevisionObjects = new List<ModelObject>();
                 foreach (var each in dataSetModelObjects)
                 {
                     if (each.Value != null)
                     {
-                        datasetrevObjects.Add(each.Value);
+                        datasetRevisionObjects.Add(each.Value);
                     }
                 }
 
-                serviceData = DataManagement.RefreshObjects(datasetrevObjects.ToArray());
+                serviceData = DataManagement.RefreshObjects(datasetRevisionObjects.ToArray());
                 this.m_TcAdapterCoreLogic.CheckForServiceError(serviceData, "GetSearchResultError", false);
 
                 // Fetching Release status/ Checked out user info.
-                DataManagement.RefreshObjectProperty(datasetrevObjects.ToArray(), new[] { "release_statuses", "checked_out_user" });
+                DataManagement.RefreshObjectProperty(datasetRevisionObjects.ToArray(), new[] { "release_statuses", "checked_out_user" });
 
                 // Fetching Release Status model Objects.
 
                 var releaseStatusModelObjects = new List<ModelObject>();
                 AddReleaseStatusModelObjects(modelObjects, releaseStatusModelObjects);
-                AddReleaseStatusModelObjects(datasetrevObjects.ToArray(), releaseStatusModelObjects);
+                AddReleaseStatusModelObjects(datasetRevisionObjects.ToArray(), releaseStatusModelObjects);
 
                 DataManagement.RefreshObjectProperty(releaseStatusModelObjects.ToArray(), new[] { "name" });
 
@@ -1427,7 +1427,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
             try
             {
                 RSACryptoServiceProvider.UseMachineKeyStore = false;
-                Rsa = new RSACryptoServiceProvider(m_KeyWordSize);
+                Rsa = new RSACryptoServiceProvider(m_KeySize);
                 Rsa.PersistKeyInCsp = false;
 
                 return Rsa.ExportCspBlob(false);
@@ -1860,12 +1860,12 @@ namespace Siemens.Automation.TcGateway.TcAdapter
         /// <summary>
         /// Gets the date time value.
         /// </summary>
-        /// <param name="searchedModelObjects">The searched model objects.</param>
+        /// <param name="searchedModelObject">The searched model object.</param>
         /// <returns>Teamcenter last modified date and time.</returns>
-        private string GetDateTimeValue(ModelObject searchedModelObjects)
+        private string GetDateTimeValue(ModelObject searchedModelObject)
         {
-            var lastModifiedDate = searchedModelObjects.GetProperty("last_mod_date").DateValue.ToShortDateString();
-            var lastModifiedTime = searchedModelObjects.GetProperty("last_mod_date").DateValue.ToLongTimeString();
+            var lastModifiedDate = searchedModelObject.GetProperty("last_mod_date").DateValue.ToShortDateString();
+            var lastModifiedTime = searchedModelObject.GetProperty("last_mod_date").DateValue.ToLongTimeString();
             return lastModifiedDate + "  " + lastModifiedTime;
         }
 
@@ -2236,17 +2236,17 @@ namespace Siemens.Automation.TcGateway.TcAdapter
             {
                 if (eachAdditionalProperty.PropertyMappingLevel == myTcPropertyMappingLevels[(int)MappedAttributeGetterSettter.ItemOrRevision])
                 {
-                    foreach (var eachMappedPropertyList in eachAdditionalProperty.MappedPropertiesList)
+                    foreach (var eachMappedProperty in eachAdditionalProperty.MappedPropertiesList)
                     {
-                        itemOrRevisionProperties.Add(eachMappedPropertyList.Name);
+                        itemOrRevisionProperties.Add(eachMappedProperty.Name);
                     }
                     continue;
                 }
                 else if (eachAdditionalProperty.PropertyMappingLevel == myTcPropertyMappingLevels[(int)MappedAttributeGetterSettter.MasterForm])
                 {
-                    foreach (var eachMappedPropertyList in eachAdditionalProperty.MappedPropertiesList)
+                    foreach (var eachMappedProperty in eachAdditionalProperty.MappedPropertiesList)
                     {
-                        masterFormProperties.Add(eachMappedPropertyList.Name);
+                        masterFormProperties.Add(eachMappedProperty.Name);
                     }
                 }
             }
