@@ -2213,7 +2213,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
         /// </summary>
         /// <param name="tcGatewayObject">The tc gateway object.</param>
         /// <param name="isItem">if set to <c>true</c> [is item].</param>
-        /// <param name="itemOrRevisionProperties">The item or revision poperties.</param>
+        /// <param name="itemOrRevisionProperties">The item or revision properties.</param>
         /// <param name="masterFormProperties">The master form properties.</param>
         /// <returns>TcPropertyMappingLevel types.</returns>
         private List<TcPropertyMappingLevel> SetTcPropertyMappingLevels(ITcGatewayObject tcGatewayObject, bool isItem, out List<string> itemOrRevisionProperties, out List<string> masterFormProperties)
