@@ -114,7 +114,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                 }
             }
 
-            return true;
+            return !isErr;
         }
 
     }
