@@ -800,7 +800,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
 		public ModelObject ExecuteQueryAndGetObject(string[] propertiesName, string[] propertiesValue, string queryName, string errorMessageId)
 		{
 			GetSavedQueriesResponse getSavedQueriesResponse = this.TcQueryManagement.GetSavedQueries();
-            this.CheckForServiceError(getSavedQueriesResponse.ServiceData, "AssociateItemToTeamcenterProjectError");
+            this.CheckForServiceError(getSavedQueriesResponse.ServiceData, errorMessageId);
 			ImanQuery imanQuery = this.TcQueryManagement.GetSavedQueryObject(queryName, getSavedQueriesResponse);
 			if (imanQuery == null)
 			{
