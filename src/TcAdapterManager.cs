@@ -209,6 +209,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
             }
             catch (Exception exception)
             {
+                Disconnect();
                 DiagnosticServices.GenerateCrashReport(exception);
                 throw;
             }
