@@ -1209,7 +1209,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
                     {
                         FillAdditionalAttributesValues(modelObjects[(int)MappedAttributeGetterSettter.ItemOrRevision], additionalProperty);
                     }
-                    else if (additionalProperty.PropertyMappingLevel == myTcPropertyMappingLevels[(int)MappedAttributeGetterSettter.MasterForm])
+                    else if (modelObjects.Count == 2 && additionalProperty.PropertyMappingLevel == myTcPropertyMappingLevels[(int)MappedAttributeGetterSettter.MasterForm])
                     {
                         FillAdditionalAttributesValues(modelObjects[(int)MappedAttributeGetterSettter.MasterForm], additionalProperty);
                     }
