@@ -146,6 +146,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
         {
             if (connectionParameters == null)
             {
+                this.ClearEncryptionVariables();
                 return false;
             }
 
@@ -1428,6 +1429,7 @@ namespace Siemens.Automation.TcGateway.TcAdapter
             try
             {
                 RSACryptoServiceProvider.UseMachineKeyStore = false;
+                Rsa?.Dispose();
                 Rsa = new RSACryptoServiceProvider(m_KeySize);
                 Rsa.PersistKeyInCsp = false;
 
